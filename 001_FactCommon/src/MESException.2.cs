@@ -20,7 +20,13 @@ namespace Fact.Common
         UnkRegionId = 6,
         Authent = 7,
         InvalidSession = 8,
-        Transaction = 9
+        Transaction = 9,
+        ExternalException = 10,
+        Critical = 11,
+        PipeConnectionClosed = 12,
+        AsyncCommandExecFailed = 13,
+        Server_Temporarily_not_available = 14,
+        Unknown = 15
     }
     /// <summary>
     /// Used to specify the underlying type of database provider.

@@ -587,7 +587,7 @@ namespace NordaLix.Server.Proxies
 					ContractCachedEndpoint = null;
 
 					throw new MiddlewareException(
-						string.Format(StringResource.ProxyConnectErrorChannel,	uriStr),
+						string.Format(StringResource.ProxyConnectErrorChannel,	uriStr, "channel is null"),
 						MiddlewareExceptionType.ExternalException);
 				}
 
@@ -612,7 +612,7 @@ namespace NordaLix.Server.Proxies
 					// The channel is reset so that the _channel != null guard does not treat this
 					// unopened channel as ready on the next Initialize().
 					_channel = default(TChannel);
-					throw new MiddlewareException(string.Format(StringResource.ProxyConnectErrorChannel,	uriStr), MiddlewareExceptionType.ExternalException, ex);
+					throw new MiddlewareException(string.Format(StringResource.ProxyConnectErrorChannel,	uriStr, reason), MiddlewareExceptionType.ExternalException, ex);
 				}
 			}
 			Logger.LogEntryExit(string.Format("EXIT ProxyBase.Initialize - ClientId: [{0}]", this.ClientId));

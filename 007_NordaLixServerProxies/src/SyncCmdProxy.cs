@@ -522,7 +522,7 @@ namespace NordaLix.Server.Proxies
                 string xmlText = "-->XML: " + cmd;
                 // Errors that map to an MES type are logged as validation errors. Unmapped errors
                 // are logged as warnings.
-                if (mwEx.MESExceptionType != MESExceptionType.Unmapped)
+                if (mwEx.MESExceptionType != MESExceptionType.None)
                 {
                     Logger.LogCustom(CustomLogFlags.LogValidationErrorFlag, bodyText);
                 }
