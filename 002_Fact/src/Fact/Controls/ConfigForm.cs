@@ -2658,6 +2658,21 @@ namespace Fact.Controls
             }
         }
 
+        /// <summary>
+        /// The entry that sets a column's width, taken from the lines as Render lays them out: a
+        /// button if any line holds one in that column, else a spacer.
+        /// </summary>
+        private ButtonInfo ColumnInfo(int column)
+        {
+            ButtonInfo columnInfo = null;
+            foreach (ArrayList line in ButtonLineArray)
+            {
+                if (column < line.Count && (columnInfo == null || columnInfo.Type == ControlTypes.SpacerType))
+                    columnInfo = (ButtonInfo)((Button)line[column]).Tag;
+            }
+            return columnInfo;
+        }
+
         private void ScrollLeftButton_Click(object sender, EventArgs e)
         {
             int i;
@@ -2666,7 +2681,7 @@ namespace Fact.Controls
                 // Every panel button moves by one column width. A button is shown only if it lies
                 // wholly inside the panel. The left arrow is disabled at column 0, so
                 // firstVisibleControl - 1 is at least 0 here.
-                ButtonInfo buttonInfo = (ButtonInfo)ButtonPanel.Controls[firstVisibleControl - 1].Tag;
+                ButtonInfo buttonInfo = ColumnInfo(firstVisibleControl - 1);
                 if (buttonInfo.Type == ControlTypes.ButtonType)
                 {
                     i = ButtonSize.Width + HorizontalButtonSeparation;
@@ -2693,7 +2708,7 @@ namespace Fact.Controls
             }
             else
             {
-                ButtonInfo buttonInfo = (ButtonInfo)ButtonPanel.Controls[firstVisibleControl - 1].Tag;
+                ButtonInfo buttonInfo = ColumnInfo(firstVisibleControl - 1);
                 if (buttonInfo.Type == ControlTypes.ButtonType)
                 {
                     i = ButtonSize.Height + VerticalButtonSeparation;
@@ -2734,7 +2749,7 @@ namespace Fact.Controls
             int i;
             if (ButtonBarPanel.Dock == DockStyle.Bottom || ButtonBarPanel.Dock == DockStyle.Top)
             {
-                ButtonInfo buttonInfo = (ButtonInfo)ButtonPanel.Controls[firstVisibleControl].Tag;
+                ButtonInfo buttonInfo = ColumnInfo(firstVisibleControl);
                 if (buttonInfo.Type == ControlTypes.ButtonType)
                 {
                     i = ButtonSize.Width + HorizontalButtonSeparation;
@@ -2761,7 +2776,7 @@ namespace Fact.Controls
             }
             else
             {
-                ButtonInfo buttonInfo = (ButtonInfo)ButtonPanel.Controls[firstVisibleControl].Tag;
+                ButtonInfo buttonInfo = ColumnInfo(firstVisibleControl);
                 if (buttonInfo.Type == ControlTypes.ButtonType)
                 {
                     i = ButtonSize.Height + VerticalButtonSeparation;
