@@ -21,6 +21,14 @@ namespace com.ixnerel.spcchartwpf
     public class ProbabilityCoordinates : PhysicalCoordinates
     {
         /// <summary>
+        /// Rounding modes for AutoScale(dataset, x mode, y mode) on a linear or log x axis and a
+        /// normal probability y axis: the same mode 2 that AutoScale(dataset) uses. The probability
+        /// axis always spans the full allowed range (ProbabilityAutoScale).
+        /// </summary>
+        public const int LIN_LOG_X_AXIS = 2;
+        public const int PROB_NORM_Y_AXIS = 2;
+
+        /// <summary>
         /// By default the x axis uses transform 0, which is linear, and the y axis uses transform
         /// 3, which is a probability scale.
         /// </summary>

@@ -430,7 +430,7 @@ Numerical approximation of the cumulative normal distribution function
         {
             double  L, K,  w ;
 	        double a1 = 0.319381530, a2 = -0.356563782;
-	        double a3 = 1.781477937, a4 = -1.8212515978;
+	        double a3 = 1.781477937, a4 = -1.821255978;
 	        double a5 = 1.330274429;
 
            	L = X;

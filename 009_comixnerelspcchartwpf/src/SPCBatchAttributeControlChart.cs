@@ -15,6 +15,21 @@ namespace com.ixnerel.spcchartwpf
     public class SPCBatchAttributeControlChart : SPCChartBase
     {
         /// <summary>
+        /// Batch attribute chart types. The p, u, c and np charts are the SPCChartType numbers that
+        /// SPCControlChartData calculates; it treats the other types as p charts.
+        /// </summary>
+        public const int SPC_BATCH_P_CHART = (int)com.ixnerel.spcchartwpf.SPCChartType.P;
+        public const int SPC_BATCH_u_CHART = (int)com.ixnerel.spcchartwpf.SPCChartType.U;
+        public const int SPC_BATCH_C_CHART = (int)com.ixnerel.spcchartwpf.SPCChartType.C;
+        public const int SPC_BATCH_nP_CHART = (int)com.ixnerel.spcchartwpf.SPCChartType.NP;
+        public const int SPC_BATCH_lu_CHART = 41;
+        public const int SPC_BATCH_uc_CHART = 42;
+        public const int SPC_BATCH_uobar_CHART = 43;
+        public const int SPC_BATCH_probit_CHART = 44;
+        public const int SPC_BATCH_weibull_CHART = 45;
+        public const int SPC_BATCH_gumbell_CHART = 46;
+
+        /// <summary>
         /// Sets the primary-only layout, plot-area margins and P chart default shared by every
         /// constructor; the parameterized constructor does not call it and relies on the base
         /// defaults instead.

@@ -13,7 +13,7 @@ namespace com.ixnerel.spcchartwpf
 		public void UseBasicRules(BoolArray ruleflags)
 		{
 			this.UseBasicRules();
-			this.EnableNamedRules(SPCControlLimitRecord.SPC_RULESET_BASIC, ruleflags);
+			this.EnableNamedRules(SPCControlLimitRecord.BASIC_RULES, ruleflags);
 		}
 
 		/// <summary>
@@ -34,9 +34,9 @@ namespace com.ixnerel.spcchartwpf
 					CL = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[0];
 					LCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[1];
 					UCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[2];
-					LCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_BASIC, 1, true, chartPosition);
-					UCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_BASIC, 2, true, chartPosition);
-					CL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_BASIC, 0);
+					LCL1.SetControlRule(SPCControlLimitRecord.BASIC_RULES, 1, true, chartPosition);
+					UCL1.SetControlRule(SPCControlLimitRecord.BASIC_RULES, 2, true, chartPosition);
+					CL.SetControlRule(SPCControlLimitRecord.BASIC_RULES, 0);
 					CL.ControlLimitText = "Target";
 					CL.ControlLimitType = SPC_CONTROL_TARGET;
 					CL.AlarmMessage = "Target";
@@ -51,14 +51,14 @@ namespace com.ixnerel.spcchartwpf
 					var LCLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[4];
 					var UCLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[5];
 
-					UCLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_BASIC, 1, true, chartPosition);
+					UCLRange.SetControlRule(SPCControlLimitRecord.BASIC_RULES, 1, true, chartPosition);
 					LCLRange.ControlLimitText = "";
-					LCLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_BASIC, 0);
+					LCLRange.SetControlRule(SPCControlLimitRecord.BASIC_RULES, 0);
 					LCLRange.controlLimitType = SPC_CONTROL_TARGET;
 					LCLRange.ComparisonOperator = false;
 					LCLRange.AlarmMessage = "";
 
-					CLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_BASIC, 0);
+					CLRange.SetControlRule(SPCControlLimitRecord.BASIC_RULES, 0);
 					CLRange.controlLimitType = SPC_CONTROL_TARGET;
 					CLRange.AlarmMessage = "Target";
 				}
@@ -96,7 +96,7 @@ namespace com.ixnerel.spcchartwpf
 		public void UseWERuntimeRules(BoolArray ruleflags)
 		{
 			this.UseWERuntimeRules();
-			this.EnableNamedRules(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, ruleflags);
+			this.EnableNamedRules(SPCControlLimitRecord.WECO_RULES, ruleflags);
 		}
 
 		/// <summary>
@@ -129,28 +129,28 @@ namespace com.ixnerel.spcchartwpf
 					CL = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[0];
 					LCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[1];
 					UCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[2];
-					LCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 1, true, chartPosition);
-					UCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 2, true, chartPosition);
-					CL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 0, true, chartPosition);
+					LCL1.SetControlRule(SPCControlLimitRecord.WECO_RULES, 1, true, chartPosition);
+					UCL1.SetControlRule(SPCControlLimitRecord.WECO_RULES, 2, true, chartPosition);
+					CL.SetControlRule(SPCControlLimitRecord.WECO_RULES, 0, true, chartPosition);
 					// chartValueIndex must point to a valid calculated value. Every added rule
 					// record is bound to it.
 					cd0 = (SPCCalculatedValueRecord)thechartdata.calculatedValues[chartValueIndex];
 					LCL__2 = new SPCControlLimitRecord(thechartdata, cd0, 2, 0, "UCL-S2", "Primary Chart: WECO Upper Limit Rule #4 Violation");
 					LCLM1 = new SPCControlLimitRecord(thechartdata, cd0, 1, 0, "LCL-S2", "Primary Chart: WECO Lower Limit Rule #3 Violation");
-					LCLM1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 3, true, chartPosition);
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 4, true, chartPosition);
+					LCLM1.SetControlRule(SPCControlLimitRecord.WECO_RULES, 3, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.WECO_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCLM1, SPC_LOWER_CONTROL_LIMIT_2, a1);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					UCL__2 = new SPCControlLimitRecord(thechartdata, cd0, 2, 0, "UCL-S1", "Primary Chart: WECO Upper Limit Rule #6 Violation");
 					LCL__S1 = new SPCControlLimitRecord(thechartdata, cd0, 1, 0, "LCL-S1", "Primary Chart: WECO Lower Limit Rule #5 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 5, true, chartPosition);
-					UCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.WECO_RULES, 5, true, chartPosition);
+					UCL__2.SetControlRule(SPCControlLimitRecord.WECO_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_LOWER_CONTROL_LIMIT_1, a2);
 					this.AddAdditionalControlLimit(UCL__2, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					UCL__0 = new SPCControlLimitRecord(thechartdata, cd0, 2, 0, "Target", "Primary Chart: WECO Upper Limit Rule #8 Violation");
 					LCLM1 = new SPCControlLimitRecord(thechartdata, cd0, 1, 0, "Target", "Primary Chart: WECO Lower Limit Rule #7 Violation");
-					LCLM1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 7, true, chartPosition);
-					UCL__0.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 8, true, chartPosition);
+					LCLM1.SetControlRule(SPCControlLimitRecord.WECO_RULES, 7, true, chartPosition);
+					UCL__0.SetControlRule(SPCControlLimitRecord.WECO_RULES, 8, true, chartPosition);
 					// The rule 7 and 8 records sit at zero sigma and are added with addlines
 					// false, so they only raise alarms and draw no line over the target.
 					this.AddAdditionalControlLimit(LCLM1, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
@@ -163,23 +163,23 @@ namespace com.ixnerel.spcchartwpf
 					var UCLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[5];
 					// On the secondary chart only upper-side rules are added, plus one zero-sigma
 					// record with no line drawn.
-					UCLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 2, true, chartPosition);
+					UCLRange.SetControlRule(SPCControlLimitRecord.WECO_RULES, 2, true, chartPosition);
 					LCLRange.ControlLimitText = "";
-					LCLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 0);
+					LCLRange.SetControlRule(SPCControlLimitRecord.WECO_RULES, 0);
 					LCLRange.controlLimitType = SPC_CONTROL_TARGET;
 					LCLRange.ComparisonOperator = false;
 					LCLRange.AlarmMessage = "";
 					CLRange.controlLimitType = SPC_CONTROL_TARGET;
-					CLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 0, true, chartPosition);
+					CLRange.SetControlRule(SPCControlLimitRecord.WECO_RULES, 0, true, chartPosition);
 					cd0 = (SPCCalculatedValueRecord)thechartdata.calculatedValues[chartValueIndex];
 					UCL__2 = new SPCControlLimitRecord(thechartdata, cd0, 2, 0, "UCL-S2", "Secondary Chart: WECO Upper Limit Rule #2 Violation");
-					UCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 4, true, chartPosition);
+					UCL__2.SetControlRule(SPCControlLimitRecord.WECO_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(UCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					UCL__2 = new SPCControlLimitRecord(thechartdata, cd0, 2, 0, "UCL-S1", "Secondary Chart: WECO Upper Limit Rule #4 Violation");
-					UCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 6, true, chartPosition);
+					UCL__2.SetControlRule(SPCControlLimitRecord.WECO_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(UCL__2, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					UCL__0 = new SPCControlLimitRecord(thechartdata, cd0, 1, 0, "Target", "Secondary Chart: WECO Upper Limit Rule #6 Violation");
-					UCL__0.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 8, true, chartPosition);
+					UCL__0.SetControlRule(SPCControlLimitRecord.WECO_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(UCL__0, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 				}
 			}
@@ -221,52 +221,52 @@ namespace com.ixnerel.spcchartwpf
 			var result = false;
 			switch (ruleset)
 			{
-				case SPCControlLimitRecord.SPC_RULESET_BASIC:
+				case SPCControlLimitRecord.BASIC_RULES:
 				{
 					result = (rulenum < 7) ? true : false;
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME:
+				case SPCControlLimitRecord.WECO_RULES:
 				{
 					result = (rulenum < 7) ? true : false;
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_WE:
+				case SPCControlLimitRecord.WECOANDSUPP_RULES:
 				{
 					result = ((rulenum < 7) || (rulenum == SPC_UPPER_SPEC_LIMIT) || (rulenum == SPC_SAMPLED_DATA)) ? true : false;
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_NELSON:
+				case SPCControlLimitRecord.NELSON_RULES:
 				{
 					result = ((rulenum < 7) || (rulenum == SPC_UPPER_SPEC_LIMIT) || (rulenum == SPC_SAMPLED_DATA)) ? true : false;
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_AIAG:
+				case SPCControlLimitRecord.AIAG_RULES:
 				{
 					result = (rulenum < 3) ? true : false;
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_JURAN:
+				case SPCControlLimitRecord.JURAN_RULES:
 				{
 					result = ((rulenum < 7) || (rulenum == SPC_MEASURED_VARIABLE)) ? true : false;
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_HUGHES:
+				case SPCControlLimitRecord.HUGHES_RULES:
 				{
 					result = (rulenum < SPC_MEASURED_VARIABLE) ? true : false;
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_GITLOW:
+				case SPCControlLimitRecord.GITLOW_RULES:
 				{
 					result = (rulenum < 7) ? true : false;
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_DUNCAN:
+				case SPCControlLimitRecord.DUNCAN_RULES:
 				{
 					result = (rulenum < 7) ? true : false;
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_WESTGARD:
+				case SPCControlLimitRecord.WESTGARD_RULES:
 				{
 					result = (rulenum < 7) ? true : false;
 					break;
@@ -482,52 +482,52 @@ namespace com.ixnerel.spcchartwpf
 		{
 			switch (ruleset)
 			{
-				case SPCControlLimitRecord.SPC_RULESET_BASIC:
+				case SPCControlLimitRecord.BASIC_RULES:
 				{
 					this.UseBasicRules();
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME:
+				case SPCControlLimitRecord.WECO_RULES:
 				{
 					this.UseWERuntimeRules();
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_WE:
+				case SPCControlLimitRecord.WECOANDSUPP_RULES:
 				{
 					this.UseWERuntimeAndSupplementalRules();
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_NELSON:
+				case SPCControlLimitRecord.NELSON_RULES:
 				{
 					this.UseNelsonRules();
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_AIAG:
+				case SPCControlLimitRecord.AIAG_RULES:
 				{
 					this.UseAIAGRules();
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_JURAN:
+				case SPCControlLimitRecord.JURAN_RULES:
 				{
 					this.UseJuranRules();
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_HUGHES:
+				case SPCControlLimitRecord.HUGHES_RULES:
 				{
 					this.UseHughesRules();
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_GITLOW:
+				case SPCControlLimitRecord.GITLOW_RULES:
 				{
 					this.UseGitlowRules();
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_DUNCAN:
+				case SPCControlLimitRecord.DUNCAN_RULES:
 				{
 					this.UseDuncanRules();
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_WESTGARD:
+				case SPCControlLimitRecord.WESTGARD_RULES:
 				{
 					this.UseWestgardRules();
 					break;
@@ -539,52 +539,52 @@ namespace com.ixnerel.spcchartwpf
 		{
 			switch (ruleset)
 			{
-				case SPCControlLimitRecord.SPC_RULESET_BASIC:
+				case SPCControlLimitRecord.BASIC_RULES:
 				{
 					this.UseBasicRules(ruleflags);
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME:
+				case SPCControlLimitRecord.WECO_RULES:
 				{
 					this.UseWERuntimeRules(ruleflags);
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_WE:
+				case SPCControlLimitRecord.WECOANDSUPP_RULES:
 				{
 					this.UseWERuntimeAndSupplementalRules(ruleflags);
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_NELSON:
+				case SPCControlLimitRecord.NELSON_RULES:
 				{
 					this.UseNelsonRules(ruleflags);
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_AIAG:
+				case SPCControlLimitRecord.AIAG_RULES:
 				{
 					this.UseAIAGRules(ruleflags);
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_JURAN:
+				case SPCControlLimitRecord.JURAN_RULES:
 				{
 					this.UseJuranRules(ruleflags);
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_HUGHES:
+				case SPCControlLimitRecord.HUGHES_RULES:
 				{
 					this.UseHughesRules(ruleflags);
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_GITLOW:
+				case SPCControlLimitRecord.GITLOW_RULES:
 				{
 					this.UseGitlowRules(ruleflags);
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_DUNCAN:
+				case SPCControlLimitRecord.DUNCAN_RULES:
 				{
 					this.UseDuncanRules(ruleflags);
 					break;
 				}
-				case SPCControlLimitRecord.SPC_RULESET_WESTGARD:
+				case SPCControlLimitRecord.WESTGARD_RULES:
 				{
 					this.UseWestgardRules(ruleflags);
 					break;
@@ -595,7 +595,7 @@ namespace com.ixnerel.spcchartwpf
 		public void UseWERuntimeAndSupplementalRules(BoolArray ruleflags)
 		{
 			this.UseWERuntimeAndSupplementalRules();
-			this.EnableNamedRules(SPCControlLimitRecord.SPC_RULESET_WE, ruleflags);
+			this.EnableNamedRules(SPCControlLimitRecord.WECOANDSUPP_RULES, ruleflags);
 		}
 
 		public void UseWERuntimeAndSupplementalRules()
@@ -612,25 +612,25 @@ namespace com.ixnerel.spcchartwpf
 					var CL = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[0];
 					var LCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[1];
 					var UCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[2];
-					LCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 1, true, chartPosition);
-					UCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 2, true, chartPosition);
-					CL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE_RUNTIME, 0, true, chartPosition);
+					LCL1.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 1, true, chartPosition);
+					UCL1.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 2, true, chartPosition);
+					CL.SetControlRule(SPCControlLimitRecord.WECO_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Primary Chart: WECO Upper Limit Rule #4 Violation");
 					var LCLM1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S2", "Primary Chart: WECO Lower Limit Rule #3 Violation");
-					LCLM1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 3, true, chartPosition);
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 4, true, chartPosition);
+					LCLM1.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 3, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCLM1, SPC_LOWER_CONTROL_LIMIT_2, a1);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var UCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Primary Chart: WECO Upper Limit Rule #6 Violation");
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S1", "Primary Chart: WECO Lower Limit Rule #5 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 5, true, chartPosition);
-					UCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 5, true, chartPosition);
+					UCL__2.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_LOWER_CONTROL_LIMIT_1, a2);
 					this.AddAdditionalControlLimit(UCL__2, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var UCL__0 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Primary Chart: WECO Upper Limit Rule #8 Violation");
 					var LCL__0 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Primary Chart: WECO Lower Limit Rule #7 Violation");
-					LCL__0.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 7, true, chartPosition);
-					UCL__0.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 8, true, chartPosition);
+					LCL__0.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 7, true, chartPosition);
+					UCL__0.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__0, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 					this.AddAdditionalControlLimit(UCL__0, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 					// These records use directions 4 to 7, not 1 or 2. They are added as hidden
@@ -640,12 +640,12 @@ namespace com.ixnerel.spcchartwpf
 					var SFZVIOL = new SPCControlLimitRecord(thechartdata, localvar, 6, 0, "INSIDE 1-S", "Primary Chart: WECO Inside 1-sigma Rule #10 Violation");
 					var ALTER = new SPCControlLimitRecord(thechartdata, localvar, 7, 0, "ALTERNATING", "Primary Chart: WECO Alternating Rule #11 Violation");
 					var SD = new SPCControlLimitRecord(thechartdata, localvar, 4, 0, "OUTSIDE 1-S", "Primary Chart: WECO Outside 1-sigma Rule #12 Violation");
-					TREND.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 9, true, chartPosition);
+					TREND.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 9, true, chartPosition);
 					// SPC_UPPER_SPEC_LIMIT, SPC_MEASURED_VARIABLE and SPC_SAMPLED_DATA are used
 					// here only as rule numbers 10, 11 and 12.
-					SFZVIOL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
-					ALTER.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, SPC_MEASURED_VARIABLE, true, chartPosition);
-					SD.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, SPC_SAMPLED_DATA, true, chartPosition);
+					SFZVIOL.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
+					ALTER.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, SPC_MEASURED_VARIABLE, true, chartPosition);
+					SD.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, SPC_SAMPLED_DATA, true, chartPosition);
 					this.AddAdditionalControlLimit(TREND, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(SFZVIOL, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(ALTER, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
@@ -657,21 +657,21 @@ namespace com.ixnerel.spcchartwpf
 					var CLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[3];
 					var RANGELIM = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[4];
 					var LCLR2 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[5];
-					LCLR2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 2, true, chartPosition);
+					LCLR2.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 2, true, chartPosition);
 					RANGELIM.ControlLimitText = "";
-					RANGELIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 0);
+					RANGELIM.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 0);
 					RANGELIM.controlLimitType = SPC_CONTROL_TARGET;
 					RANGELIM.ComparisonOperator = false;
 					RANGELIM.AlarmMessage = "";
-					CLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 0, true, chartPosition);
+					CLRange.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Secondary Chart: WECO Upper Limit Rule #4 Violation");
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 4, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Secondary Chart: WECO Upper Limit Rule #6 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var UCL__0 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Secondary Chart: WECO Upper Limit Rule #8 Violation");
-					UCL__0.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WE, 8, true, chartPosition);
+					UCL__0.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(UCL__0, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 				}
 			}
@@ -696,7 +696,7 @@ namespace com.ixnerel.spcchartwpf
 		public void UseNelsonRules(BoolArray ruleflags)
 		{
 			this.UseNelsonRules();
-			this.EnableNamedRules(SPCControlLimitRecord.SPC_RULESET_NELSON, ruleflags);
+			this.EnableNamedRules(SPCControlLimitRecord.NELSON_RULES, ruleflags);
 		}
 
 		public void UseNelsonRules()
@@ -713,35 +713,35 @@ namespace com.ixnerel.spcchartwpf
 					var CL = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[0];
 					var LCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[1];
 					var UCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[2];
-					LCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 1, true, chartPosition);
-					UCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 2, true, chartPosition);
-					CL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 0, true, chartPosition);
+					LCL1.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 1, true, chartPosition);
+					UCL1.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 2, true, chartPosition);
+					CL.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Primary Chart: Nelson Upper Limit Rule #4 Violation");
 					var LCLM1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S2", "Primary Chart: Nelson Lower Limit Rule #3 Violation");
-					LCLM1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 3, true, chartPosition);
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 4, true, chartPosition);
+					LCLM1.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 3, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCLM1, SPC_LOWER_CONTROL_LIMIT_2, a1);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var UCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Primary Chart: Nelson Upper Limit Rule #6 Violation");
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S1", "Primary Chart: Nelson Lower Limit Rule #5 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 5, true, chartPosition);
-					UCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 5, true, chartPosition);
+					UCL__2.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_LOWER_CONTROL_LIMIT_1, a2);
 					this.AddAdditionalControlLimit(UCL__2, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var UCL__0 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Primary Chart: Nelson Upper Limit Rule #8 Violation");
 					var LCL__0 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Primary Chart: Nelson Lower Limit Rule #7 Violation");
-					LCL__0.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 7, true, chartPosition);
-					UCL__0.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 8, true, chartPosition);
+					LCL__0.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 7, true, chartPosition);
+					UCL__0.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__0, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 					this.AddAdditionalControlLimit(UCL__0, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 					var TREND = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Primary Chart: Nelson Trend Rule #9 Violation");
 					var OSPEC = new SPCControlLimitRecord(thechartdata, localvar, 6, 0, "INSIDE 1-S", "Primary Chart: Nelson Inside 1-sigma Rule #10 Violation");
 					var ALTER = new SPCControlLimitRecord(thechartdata, localvar, 7, 0, "ALTERNATING", "Primary Chart: Nelson Alternating Rule #11 Violation");
 					var SD = new SPCControlLimitRecord(thechartdata, localvar, 4, 0, "OUTSIDE 1-S", "Primary Chart: Nelson Outside 1-sigma Rule #12 Violation");
-					TREND.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 9, true, chartPosition);
-					OSPEC.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
-					ALTER.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, SPC_MEASURED_VARIABLE, true, chartPosition);
-					SD.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, SPC_SAMPLED_DATA, true, chartPosition);
+					TREND.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 9, true, chartPosition);
+					OSPEC.SetControlRule(SPCControlLimitRecord.NELSON_RULES, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
+					ALTER.SetControlRule(SPCControlLimitRecord.NELSON_RULES, SPC_MEASURED_VARIABLE, true, chartPosition);
+					SD.SetControlRule(SPCControlLimitRecord.NELSON_RULES, SPC_SAMPLED_DATA, true, chartPosition);
 					this.AddAdditionalControlLimit(TREND, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(OSPEC, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(ALTER, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
@@ -753,21 +753,21 @@ namespace com.ixnerel.spcchartwpf
 					var CLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[3];
 					var RANGELIM = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[4];
 					var LCLR2 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[5];
-					LCLR2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 2, true, chartPosition);
+					LCLR2.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 2, true, chartPosition);
 					RANGELIM.ControlLimitText = "";
-					RANGELIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 0);
+					RANGELIM.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 0);
 					RANGELIM.controlLimitType = SPC_CONTROL_TARGET;
 					RANGELIM.ComparisonOperator = false;
 					RANGELIM.AlarmMessage = "";
-					CLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 0, true, chartPosition);
+					CLRange.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Secondary Chart: Nelson Upper Limit Rule #4 Violation");
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 4, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Secondary Chart: Nelson Upper Limit Rule #6 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var UCL__0 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Secondary Chart: Nelson Upper Limit Rule #8 Violation");
-					UCL__0.SetControlRule(SPCControlLimitRecord.SPC_RULESET_NELSON, 8, true, chartPosition);
+					UCL__0.SetControlRule(SPCControlLimitRecord.NELSON_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(UCL__0, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 				}
 			}
@@ -776,7 +776,7 @@ namespace com.ixnerel.spcchartwpf
 		public void UseAIAGRules(BoolArray ruleflags)
 		{
 			this.UseAIAGRules();
-			this.EnableNamedRules(SPCControlLimitRecord.SPC_RULESET_AIAG, ruleflags);
+			this.EnableNamedRules(SPCControlLimitRecord.AIAG_RULES, ruleflags);
 		}
 
 		public void UseAIAGRules()
@@ -793,21 +793,21 @@ namespace com.ixnerel.spcchartwpf
 					var CL = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[0];
 					var LCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[1];
 					var UCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[2];
-					LCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 1, true, chartPosition);
-					UCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 2, true, chartPosition);
-					CL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 0, true, chartPosition);
+					LCL1.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 1, true, chartPosition);
+					UCL1.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 2, true, chartPosition);
+					CL.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 0, true, chartPosition);
 					// For AIAG, rules 3 and 4 are zero-sigma records with no line drawn. No
 					// 2-sigma or 1-sigma zone lines are added on the primary chart.
 					var LCLM1 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Primary Chart: AIAG Upper Limit Rule #4 Violation");
-					LCLM1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 4, true, chartPosition);
+					LCLM1.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 4, true, chartPosition);
 					var UCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Primary Chart: AIAG Lower Limit Rule #3 Violation");
-					UCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 3, true, chartPosition);
+					UCL__2.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 3, true, chartPosition);
 					this.AddAdditionalControlLimit(UCL__2, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 					this.AddAdditionalControlLimit(LCLM1, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 					var TREND = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Primary Chart: AIAG Decreasing Trend Rule #5 Violation");
 					var TREND2 = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Primary Chart: AIAG Increasing Trend Rule #6 Violation");
-					TREND.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 5, true, chartPosition);
-					TREND2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 6, true, chartPosition);
+					TREND.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 5, true, chartPosition);
+					TREND2.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(TREND, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(TREND2, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 				}
@@ -817,21 +817,21 @@ namespace com.ixnerel.spcchartwpf
 					var CLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[3];
 					var RANGELIM = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[4];
 					var LCLR2 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[5];
-					LCLR2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 2, true, chartPosition);
+					LCLR2.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 2, true, chartPosition);
 					RANGELIM.ControlLimitText = "";
-					RANGELIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 0);
+					RANGELIM.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 0);
 					RANGELIM.controlLimitType = SPC_CONTROL_TARGET;
 					RANGELIM.ComparisonOperator = false;
 					RANGELIM.AlarmMessage = "";
-					CLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 0, true, chartPosition);
+					CLRange.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Secondary Chart: AIAG Upper Limit Rule #2 Violation");
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 4, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var TREND = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Secondary Chart: AIAG Decreasing Trend Rule #5 Violation");
-					TREND.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 5, true, chartPosition);
+					TREND.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 5, true, chartPosition);
 					this.AddAdditionalControlLimit(TREND, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					var TREND2 = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Secondary Chart: AIAG Increasing Trend Rule #6 Violation");
-					TREND2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_AIAG, 6, true, chartPosition);
+					TREND2.SetControlRule(SPCControlLimitRecord.AIAG_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(TREND2, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 				}
 			}
@@ -840,7 +840,7 @@ namespace com.ixnerel.spcchartwpf
 		public void UseJuranRules(BoolArray ruleflags)
 		{
 			this.UseJuranRules();
-			this.EnableNamedRules(SPCControlLimitRecord.SPC_RULESET_JURAN, ruleflags);
+			this.EnableNamedRules(SPCControlLimitRecord.JURAN_RULES, ruleflags);
 		}
 
 		public void UseJuranRules()
@@ -857,35 +857,35 @@ namespace com.ixnerel.spcchartwpf
 					var CL = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[0];
 					var LCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[1];
 					var UCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[2];
-					LCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 1, true, chartPosition);
-					UCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 2, true, chartPosition);
-					CL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 0, true, chartPosition);
+					LCL1.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 1, true, chartPosition);
+					UCL1.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 2, true, chartPosition);
+					CL.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Primary Chart: Juran Upper Limit Rule #4 Violation");
 					var LCLM1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S2", "Primary Chart: Juran Lower Limit Rule #3 Violation");
-					LCLM1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 3, true, chartPosition);
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 4, true, chartPosition);
+					LCLM1.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 3, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCLM1, SPC_LOWER_CONTROL_LIMIT_2, a1);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var UCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Primary Chart: Juran Upper Limit Rule #6 Violation");
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S1", "Primary Chart: Juran Lower Limit Rule #5 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 5, true, chartPosition);
-					UCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 5, true, chartPosition);
+					UCL__2.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_LOWER_CONTROL_LIMIT_1, a2);
 					this.AddAdditionalControlLimit(UCL__2, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var TREND = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Primary Chart: Juran Decreasing Trend Rule #7 Violation");
 					var TREND_2 = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Primary Chart: Juran Increasing Trend Rule #8 Violation");
-					TREND.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 7, true, chartPosition);
-					TREND_2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 8, true, chartPosition);
+					TREND.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 7, true, chartPosition);
+					TREND_2.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(TREND, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(TREND_2, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					var USPEC = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Primary Chart: Juran Upper Limit Rule #10 Violation");
-					USPEC.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
+					USPEC.SetControlRule(SPCControlLimitRecord.JURAN_RULES, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
 					var LSPEC = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Primary Chart: Juran Lower Limit Rule #9 Violation");
-					LSPEC.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 9, true, chartPosition);
+					LSPEC.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 9, true, chartPosition);
 					this.AddAdditionalControlLimit(LSPEC, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 					this.AddAdditionalControlLimit(USPEC, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 					var TOTDISTR = new SPCControlLimitRecord(thechartdata, localvar, 4, 0, "OUTSIDE 1-S", "Primary Chart: Juran Outside 1-sigma Rule #11 Violation");
-					TOTDISTR.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, SPC_MEASURED_VARIABLE, true, chartPosition);
+					TOTDISTR.SetControlRule(SPCControlLimitRecord.JURAN_RULES, SPC_MEASURED_VARIABLE, true, chartPosition);
 					this.AddAdditionalControlLimit(TOTDISTR, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 				}
 				else
@@ -894,30 +894,30 @@ namespace com.ixnerel.spcchartwpf
 					var CLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[3];
 					var RANGELIM = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[4];
 					var LCLR2 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[5];
-					LCLR2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 2, true, chartPosition);
+					LCLR2.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 2, true, chartPosition);
 					RANGELIM.ControlLimitText = "";
-					RANGELIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 0);
+					RANGELIM.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 0);
 					RANGELIM.controlLimitType = SPC_CONTROL_TARGET;
 					RANGELIM.ComparisonOperator = false;
 					RANGELIM.AlarmMessage = "";
-					CLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 0, true, chartPosition);
+					CLRange.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Secondary Chart: Juran Upper Limit Rule #4 Violation");
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 4, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Secondary Chart: Juran Upper Limit Rule #6 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var TREND = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Secondary Chart: Juran Decreasing Trend Rule #7 Violation");
 					var TREND_2 = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Secondary Chart: Juran Increasing Trend Rule #8 Violation");
-					TREND.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 7, true, chartPosition);
-					TREND_2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, 8, true, chartPosition);
+					TREND.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 7, true, chartPosition);
+					TREND_2.SetControlRule(SPCControlLimitRecord.JURAN_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(TREND, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(TREND_2, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					var USPEC = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Secondary Chart: Juran Upper Limit Rule #10 Violation");
-					USPEC.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
+					USPEC.SetControlRule(SPCControlLimitRecord.JURAN_RULES, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
 					this.AddAdditionalControlLimit(USPEC, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 					var TOTDISTR = new SPCControlLimitRecord(thechartdata, localvar, 4, 0, "OUTSIDE 1-S", "Secondary Chart: Juran Outside 1-sigma Rule #11 Violation");
-					TOTDISTR.SetControlRule(SPCControlLimitRecord.SPC_RULESET_JURAN, SPC_MEASURED_VARIABLE, true, chartPosition);
+					TOTDISTR.SetControlRule(SPCControlLimitRecord.JURAN_RULES, SPC_MEASURED_VARIABLE, true, chartPosition);
 					this.AddAdditionalControlLimit(TOTDISTR, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 				}
 			}
@@ -926,7 +926,7 @@ namespace com.ixnerel.spcchartwpf
 		public void UseHughesRules(BoolArray ruleflags)
 		{
 			this.UseHughesRules();
-			this.EnableNamedRules(SPCControlLimitRecord.SPC_RULESET_HUGHES, ruleflags);
+			this.EnableNamedRules(SPCControlLimitRecord.HUGHES_RULES, ruleflags);
 		}
 
 		public void UseHughesRules()
@@ -943,25 +943,25 @@ namespace com.ixnerel.spcchartwpf
 					var CL = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[0];
 					var LCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[1];
 					var UCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[2];
-					LCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 1, true, chartPosition);
-					UCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 2, true, chartPosition);
-					CL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 0, true, chartPosition);
+					LCL1.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 1, true, chartPosition);
+					UCL1.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 2, true, chartPosition);
+					CL.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Primary Chart: Hughes Upper Limit Rule #4 Violation");
 					var LCLM1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S2", "Primary Chart: Hughes Lower Limit Rule #3 Violation");
-					LCLM1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 3, true, chartPosition);
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 4, true, chartPosition);
+					LCLM1.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 3, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCLM1, SPC_LOWER_CONTROL_LIMIT_2, a1);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var USPEC = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Primary Chart: Hughes Upper Limit Rule #10 Violation");
 					var LSPEC = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S1", "Primary Chart: Hughes Lower Limit Rule #9 Violation");
-					LSPEC.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 9, true, chartPosition);
-					USPEC.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
+					LSPEC.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 9, true, chartPosition);
+					USPEC.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
 					this.AddAdditionalControlLimit(LSPEC, SPC_LOWER_CONTROL_LIMIT_1, a2);
 					this.AddAdditionalControlLimit(USPEC, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var UCLB__4 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Primary Chart: Hughes Upper Limit Rule #6 Violation");
 					var LCLB__4 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S1", "Primary Chart: Hughes Lower Limit Rule #5 Violation");
-					LCLB__4.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 5, true, chartPosition);
-					UCLB__4.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 6, true, chartPosition);
+					LCLB__4.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 5, true, chartPosition);
+					UCLB__4.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 6, true, chartPosition);
 					// Hughes rules 5 to 8 check against the 2-sigma level but draw no line. The
 					// drawn 2-sigma and 1-sigma lines come from rules 3 and 4, and from rules 9
 					// and 10.
@@ -969,28 +969,28 @@ namespace com.ixnerel.spcchartwpf
 					this.AddAdditionalControlLimit(UCLB__4, SPC_UPPER_CONTROL_LIMIT_2, a1, false);
 					var UCLB__6 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Primary Chart: Hughes Upper Limit Rule #8 Violation");
 					var LCLB__6 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S1", "Primary Chart: Hughes Lower Limit Rule #7 Violation");
-					LCLB__6.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 7, true, chartPosition);
-					UCLB__6.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 8, true, chartPosition);
+					LCLB__6.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 7, true, chartPosition);
+					UCLB__6.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(LCLB__6, SPC_LOWER_CONTROL_LIMIT_2, a1, false);
 					this.AddAdditionalControlLimit(UCLB__6, SPC_UPPER_CONTROL_LIMIT_2, a1, false);
 					var TRENDS = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Primary Chart: Hughes Decreasing Trend Rule #11 Violation");
 					var TRENDSB = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Primary Chart: Hughes Increasing Trend Rule #12 Violation");
-					TRENDS.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, SPC_MEASURED_VARIABLE, true, chartPosition);
-					TRENDSB.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, SPC_SAMPLED_DATA, true, chartPosition);
+					TRENDS.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, SPC_MEASURED_VARIABLE, true, chartPosition);
+					TRENDSB.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, SPC_SAMPLED_DATA, true, chartPosition);
 					this.AddAdditionalControlLimit(TRENDS, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(TRENDSB, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					var USPEC_2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Primary Chart: Hughes Upper Limit Rule #14 Violation");
 					// The process-capability constants are used here only as rule numbers 13 and
 					// 14.
-					USPEC_2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, SPC_UPPER_PC_LIMIT, true, chartPosition);
+					USPEC_2.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, SPC_UPPER_PC_LIMIT, true, chartPosition);
 					var LSPEC_2 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Primary Chart: Hughes Lower Limit Rule #13 Violation");
-					LSPEC_2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, SPC_LOWER_PC_LIMIT, true, chartPosition);
+					LSPEC_2.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, SPC_LOWER_PC_LIMIT, true, chartPosition);
 					this.AddAdditionalControlLimit(LSPEC_2, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 					this.AddAdditionalControlLimit(USPEC_2, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 					var LTOL = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Primary Chart: Hughes Upper Limit Rule #16 Violation");
-					LTOL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 16, true, chartPosition);
+					LTOL.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 16, true, chartPosition);
 					var UTOL = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Primary Chart: Hughes Lower Limit Rule #15 Violation");
-					UTOL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 15, true, chartPosition);
+					UTOL.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 15, true, chartPosition);
 					this.AddAdditionalControlLimit(UTOL, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 					this.AddAdditionalControlLimit(LTOL, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 				}
@@ -1000,36 +1000,36 @@ namespace com.ixnerel.spcchartwpf
 					var CLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[3];
 					var RANGELIM = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[4];
 					var LCLR2 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[5];
-					LCLR2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 2, true, chartPosition);
+					LCLR2.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 2, true, chartPosition);
 					RANGELIM.ControlLimitText = "";
-					RANGELIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 0);
+					RANGELIM.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 0);
 					RANGELIM.controlLimitType = SPC_CONTROL_TARGET;
 					RANGELIM.ComparisonOperator = false;
 					RANGELIM.AlarmMessage = "";
-					CLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 0, true, chartPosition);
+					CLRange.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Secondary Chart: Hughes Upper Limit Rule #4 Violation");
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 4, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Secondary Chart: Hughes Upper Limit Rule #6 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_UPPER_CONTROL_LIMIT_2, a1, false);
 					var LCLB__4 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Secondary Chart: Hughes Upper Limit Rule #8 Violation");
-					LCLB__4.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 8, true, chartPosition);
+					LCLB__4.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(LCLB__4, SPC_UPPER_CONTROL_LIMIT_2, a1, false);
 					var USPEC = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Secondary Chart: Hughes Upper Limit Rule #10 Violation");
-					USPEC.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
+					USPEC.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
 					this.AddAdditionalControlLimit(USPEC, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					var TRENDS = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Secondary Chart: Hughes Decreasing Trend Rule #11 Violation");
 					var TRENDSB = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Secondary Chart: Hughes Increasing Trend Rule #12 Violation");
-					TRENDS.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, SPC_MEASURED_VARIABLE, true, chartPosition);
-					TRENDSB.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, SPC_SAMPLED_DATA, true, chartPosition);
+					TRENDS.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, SPC_MEASURED_VARIABLE, true, chartPosition);
+					TRENDSB.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, SPC_SAMPLED_DATA, true, chartPosition);
 					this.AddAdditionalControlLimit(TRENDS, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(TRENDSB, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					var USPEC_2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Secondary Chart: Hughes Upper Limit Rule #14 Violation");
-					USPEC_2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, SPC_UPPER_PC_LIMIT, true, chartPosition);
+					USPEC_2.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, SPC_UPPER_PC_LIMIT, true, chartPosition);
 					this.AddAdditionalControlLimit(USPEC_2, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 					var LTOL = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Secondary Chart: Hughes Upper Limit Rule #16 Violation");
-					LTOL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_HUGHES, 16, true, chartPosition);
+					LTOL.SetControlRule(SPCControlLimitRecord.HUGHES_RULES, 16, true, chartPosition);
 					this.AddAdditionalControlLimit(LTOL, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 				}
 			}
@@ -1038,7 +1038,7 @@ namespace com.ixnerel.spcchartwpf
 		public void UseGitlowRules(BoolArray ruleflags)
 		{
 			this.UseGitlowRules();
-			this.EnableNamedRules(SPCControlLimitRecord.SPC_RULESET_GITLOW, ruleflags);
+			this.EnableNamedRules(SPCControlLimitRecord.GITLOW_RULES, ruleflags);
 		}
 
 		public void UseGitlowRules()
@@ -1055,31 +1055,31 @@ namespace com.ixnerel.spcchartwpf
 					var CL = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[0];
 					var LCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[1];
 					var UCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[2];
-					LCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 1, true, chartPosition);
-					UCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 2, true, chartPosition);
-					CL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 0, true, chartPosition);
+					LCL1.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 1, true, chartPosition);
+					UCL1.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 2, true, chartPosition);
+					CL.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Primary Chart: Gitlow Upper Limit Rule #4 Violation");
 					var LCLM1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S2", "Primary Chart: Gitlow Lower Limit Rule #3 Violation");
-					LCLM1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 3, true, chartPosition);
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 4, true, chartPosition);
+					LCLM1.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 3, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCLM1, SPC_LOWER_CONTROL_LIMIT_2, a1);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var UCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Primary Chart: Gitlow Upper Limit Rule #6 Violation");
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S1", "Primary Chart: Gitlow Lower Limit Rule #5 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 5, true, chartPosition);
-					UCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 5, true, chartPosition);
+					UCL__2.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_LOWER_CONTROL_LIMIT_1, a2);
 					this.AddAdditionalControlLimit(UCL__2, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var TREND = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Primary Chart: Gitlow Decreasing Trend Rule #7 Violation");
 					var TREND_2 = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Primary Chart: Gitlow Increasing Trend Rule #8 Violation");
-					TREND.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 7, true, chartPosition);
-					TREND_2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 8, true, chartPosition);
+					TREND.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 7, true, chartPosition);
+					TREND_2.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(TREND, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(TREND_2, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					var USPEC = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Primary Chart: Gitlow Upper Limit Rule #10 Violation");
-					USPEC.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
+					USPEC.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
 					var LSPEC = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Primary Chart: Gitlow Lower Limit Rule #9 Violation");
-					LSPEC.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 9, true, chartPosition);
+					LSPEC.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 9, true, chartPosition);
 					this.AddAdditionalControlLimit(LSPEC, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 					this.AddAdditionalControlLimit(USPEC, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 				}
@@ -1089,27 +1089,27 @@ namespace com.ixnerel.spcchartwpf
 					var CLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[3];
 					var RANGELIM = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[4];
 					var LCLR2 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[5];
-					LCLR2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 2, true, chartPosition);
+					LCLR2.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 2, true, chartPosition);
 					RANGELIM.ControlLimitText = "";
-					RANGELIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 0);
+					RANGELIM.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 0);
 					RANGELIM.controlLimitType = SPC_CONTROL_TARGET;
 					RANGELIM.ComparisonOperator = false;
 					RANGELIM.AlarmMessage = "";
-					CLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 0, true, chartPosition);
+					CLRange.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Secondary Chart: Gitlow Upper Limit Rule #4 Violation");
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 4, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Secondary Chart: Gitlow Upper Limit Rule #6 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var TREND = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Secondary Chart: Gitlow Decreasing Trend Rule #7 Violation");
 					var TREND_2 = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Secondary Chart: Gitlow Increasing Trend Rule #8 Violation");
-					TREND.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 7, true, chartPosition);
-					TREND_2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, 8, true, chartPosition);
+					TREND.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 7, true, chartPosition);
+					TREND_2.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(TREND, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(TREND_2, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					var USPEC = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Secondary Chart: Gitlow Upper Limit Rule #10 Violation");
-					USPEC.SetControlRule(SPCControlLimitRecord.SPC_RULESET_GITLOW, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
+					USPEC.SetControlRule(SPCControlLimitRecord.GITLOW_RULES, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
 					this.AddAdditionalControlLimit(USPEC, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 				}
 			}
@@ -1118,7 +1118,7 @@ namespace com.ixnerel.spcchartwpf
 		public void UseDuncanRules(BoolArray ruleflags)
 		{
 			this.UseDuncanRules();
-			this.EnableNamedRules(SPCControlLimitRecord.SPC_RULESET_DUNCAN, ruleflags);
+			this.EnableNamedRules(SPCControlLimitRecord.DUNCAN_RULES, ruleflags);
 		}
 
 		public void UseDuncanRules()
@@ -1135,25 +1135,25 @@ namespace com.ixnerel.spcchartwpf
 					var CL = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[0];
 					var LCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[1];
 					var UCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[2];
-					LCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 1, true, chartPosition);
-					UCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 2, true, chartPosition);
-					CL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 0, true, chartPosition);
+					LCL1.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 1, true, chartPosition);
+					UCL1.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 2, true, chartPosition);
+					CL.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Primary Chart: Duncan Upper Limit Rule #4 Violation");
 					var LCLM1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S2", "Primary Chart: Duncan Lower Limit Rule #3 Violation");
-					LCLM1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 3, true, chartPosition);
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 4, true, chartPosition);
+					LCLM1.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 3, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCLM1, SPC_LOWER_CONTROL_LIMIT_2, a1);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var UCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Primary Chart: Duncan Upper Limit Rule #6 Violation");
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S1", "Primary Chart: Duncan Lower Limit Rule #5 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 5, true, chartPosition);
-					UCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 5, true, chartPosition);
+					UCL__2.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_LOWER_CONTROL_LIMIT_1, a2);
 					this.AddAdditionalControlLimit(UCL__2, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var TREND = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Primary Chart: Duncan Decreasing Trend Rule #7 Violation");
 					var TREND_2 = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Primary Chart: Duncan Increasing Trend Rule #8 Violation");
-					TREND.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 7, true, chartPosition);
-					TREND_2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 8, true, chartPosition);
+					TREND.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 7, true, chartPosition);
+					TREND_2.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(TREND, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(TREND_2, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 				}
@@ -1163,23 +1163,23 @@ namespace com.ixnerel.spcchartwpf
 					var CLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[3];
 					var RANGELIM = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[4];
 					var LCLR2 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[5];
-					LCLR2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 2, true, chartPosition);
+					LCLR2.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 2, true, chartPosition);
 					RANGELIM.ControlLimitText = "";
-					RANGELIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 0);
+					RANGELIM.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 0);
 					RANGELIM.controlLimitType = SPC_CONTROL_TARGET;
 					RANGELIM.ComparisonOperator = false;
 					RANGELIM.AlarmMessage = "";
-					CLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 0, true, chartPosition);
+					CLRange.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Secondary Chart: Duncan Upper Limit Rule #4 Violation");
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 4, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Secondary Chart: Duncan Upper Limit Rule #6 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var TREND = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Secondary Chart: Duncan Decreasing Trend Rule #7 Violation");
 					var TREND_2 = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Secondary Chart: Duncan Increasing Trend Rule #8 Violation");
-					TREND.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 7, true, chartPosition);
-					TREND_2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_DUNCAN, 8, true, chartPosition);
+					TREND.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 7, true, chartPosition);
+					TREND_2.SetControlRule(SPCControlLimitRecord.DUNCAN_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(TREND, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 					this.AddAdditionalControlLimit(TREND_2, SPC_UPPER_CONTROL_LIMIT_1, a2, false);
 				}
@@ -1189,7 +1189,7 @@ namespace com.ixnerel.spcchartwpf
 		public void UseWestgardRules(BoolArray ruleflags)
 		{
 			this.UseWestgardRules();
-			this.EnableNamedRules(SPCControlLimitRecord.SPC_RULESET_WESTGARD, ruleflags);
+			this.EnableNamedRules(SPCControlLimitRecord.WESTGARD_RULES, ruleflags);
 		}
 
 		public void UseWestgardRules()
@@ -1206,31 +1206,31 @@ namespace com.ixnerel.spcchartwpf
 					var CL = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[0];
 					var LCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[1];
 					var UCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[2];
-					LCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 1, true, chartPosition);
-					UCL1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 2, true, chartPosition);
-					CL.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 0, true, chartPosition);
+					LCL1.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 1, true, chartPosition);
+					UCL1.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 2, true, chartPosition);
+					CL.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Primary Chart: Westgard Upper Limit Rule #4 Violation");
 					var LCLM1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S2", "Primary Chart: Westgard Lower Limit Rule #3 Violation");
-					LCLM1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 3, true, chartPosition);
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 4, true, chartPosition);
+					LCLM1.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 3, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCLM1, SPC_LOWER_CONTROL_LIMIT_2, a1);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var UCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Primary Chart: Westgard Upper Limit Rule #6 Violation");
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S1", "Primary Chart: Westgard Lower Limit Rule #5 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 5, true, chartPosition);
-					UCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 5, true, chartPosition);
+					UCL__2.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_LOWER_CONTROL_LIMIT_1, a2);
 					this.AddAdditionalControlLimit(UCL__2, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var UCL__0 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Primary Chart: Westgard Upper Limit Rule #8 Violation");
 					var LCL__0 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Primary Chart: Westgard Lower Limit Rule #7 Violation");
-					LCL__0.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 7, true, chartPosition);
-					UCL__0.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 8, true, chartPosition);
+					LCL__0.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 7, true, chartPosition);
+					UCL__0.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__0, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 					this.AddAdditionalControlLimit(UCL__0, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 					var ALTERMEAN = new SPCControlLimitRecord(thechartdata, localvar, 7, 0, "ALTERNATING 2-S", "Primary Chart: Westgard Rule #9 Alternating about 2-sigma Violation");
 					var VBETTERS = new SPCControlLimitRecord(thechartdata, localvar, 5, 0, "TREND", "Primary Chart: Westgard Trend Rule #10 Trending Violation");
-					ALTERMEAN.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 9, true, chartPosition);
-					VBETTERS.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
+					ALTERMEAN.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 9, true, chartPosition);
+					VBETTERS.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, SPC_UPPER_SPEC_LIMIT, true, chartPosition);
 					this.AddAdditionalControlLimit(ALTERMEAN, SPC_UPPER_CONTROL_LIMIT_2, a1, false);
 					this.AddAdditionalControlLimit(VBETTERS, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 					// The message is built from localized strings and replaces the fixed English
@@ -1239,22 +1239,22 @@ namespace com.ixnerel.spcchartwpf
 					ALTERMEAN.alarmStatusRowString = SPCChartStrings.GetString(SPCChartStrings.SPCStringEnum.r4sAlarmStatus);
 					var RABV = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Primary Chart: Westgard Upper Limit Rule #11 Violation");
 					var RBLV = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S2", "Primary Chart: Westgard Lower Limit Rule #12 Violation");
-					RBLV.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, SPC_MEASURED_VARIABLE, true, chartPosition);
-					RABV.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, SPC_SAMPLED_DATA, true, chartPosition);
+					RBLV.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, SPC_MEASURED_VARIABLE, true, chartPosition);
+					RABV.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, SPC_SAMPLED_DATA, true, chartPosition);
 					this.AddAdditionalControlLimit(RBLV, SPC_LOWER_CONTROL_LIMIT_2, a1, false);
 					this.AddAdditionalControlLimit(RABV, SPC_UPPER_CONTROL_LIMIT_2, a1, false);
 					// Each of these record pairs is added with addlines false, so it only checks
 					// alarms.
 					var RABVpp = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Primary Chart: Westgard Upper Limit Rule #11 Violation");
 					var RBLVpp = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S2", "Primary Chart: Westgard Lower Limit Rule #12 Violation");
-					RBLVpp.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, SPC_LOWER_PC_LIMIT, true, chartPosition);
-					RABVpp.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, SPC_UPPER_PC_LIMIT, true, chartPosition);
+					RBLVpp.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, SPC_LOWER_PC_LIMIT, true, chartPosition);
+					RABVpp.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, SPC_UPPER_PC_LIMIT, true, chartPosition);
 					this.AddAdditionalControlLimit(RBLVpp, SPC_LOWER_CONTROL_LIMIT_2, a1, false);
 					this.AddAdditionalControlLimit(RABVpp, SPC_UPPER_CONTROL_LIMIT_2, a1, false);
 					var RABVp = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Primary Chart: Westgard Upper Limit Rule #11 Violation");
 					var RBLVp = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S2", "Primary Chart: Westgard Lower Limit Rule #12 Violation");
-					RBLVp.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 15, true, chartPosition);
-					RABVp.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 16, true, chartPosition);
+					RBLVp.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 15, true, chartPosition);
+					RABVp.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 16, true, chartPosition);
 					this.AddAdditionalControlLimit(RBLVp, SPC_LOWER_CONTROL_LIMIT_2, a2, false);
 					this.AddAdditionalControlLimit(RABVp, SPC_UPPER_CONTROL_LIMIT_2, a2, false);
 					var RALTPLIM = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Primary Chart: Westgard Lower Limit Rule #18 Violation");
@@ -1265,14 +1265,14 @@ namespace com.ixnerel.spcchartwpf
 					var RBLX10LIM = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Primary Chart: Westgard Upper Limit Rule #21 Violation");
 					var RALDELPLIM = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "Target", "Primary Chart: Westgard Lower Limit Rule #24 Violation");
 					var RBLDELPLIM = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Primary Chart: Westgard Upper Limit Rule #23 Violation");
-					RBLTPLIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 17, true, chartPosition);
-					RALTPLIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 18, true, chartPosition);
-					RBLX4LIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 19, true, chartPosition);
-					RALX4LIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 20, true, chartPosition);
-					RBLX10LIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 21, true, chartPosition);
-					RALX10LIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 22, true, chartPosition);
-					RBLDELPLIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 23, true, chartPosition);
-					RALDELPLIM.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 24, true, chartPosition);
+					RBLTPLIM.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 17, true, chartPosition);
+					RALTPLIM.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 18, true, chartPosition);
+					RBLX4LIM.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 19, true, chartPosition);
+					RALX4LIM.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 20, true, chartPosition);
+					RBLX10LIM.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 21, true, chartPosition);
+					RALX10LIM.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 22, true, chartPosition);
+					RBLDELPLIM.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 23, true, chartPosition);
+					RALDELPLIM.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 24, true, chartPosition);
 					this.AddAdditionalControlLimit(RBLTPLIM, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 					this.AddAdditionalControlLimit(RALTPLIM, SPC_UPPER_CONTROL_LIMIT_0, a2, false);
 					this.AddAdditionalControlLimit(RBLX4LIM, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
@@ -1284,7 +1284,7 @@ namespace com.ixnerel.spcchartwpf
 					// disable all rules, since we using separate limits for them!
 					for (var i = SPC_UPPER_SPEC_LIMIT; i < 25; i++)
 					{
-						this.EnableNamedRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, i, false);
+						this.EnableNamedRule(SPCControlLimitRecord.WESTGARD_RULES, i, false);
 					}
 				}
 				else
@@ -1293,21 +1293,21 @@ namespace com.ixnerel.spcchartwpf
 					var CLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[3];
 					var LCLR1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[4];
 					var LCLR2 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[5];
-					LCLR2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 2, true, chartPosition);
+					LCLR2.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 2, true, chartPosition);
 					LCLR1.ControlLimitText = "";
-					LCLR1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 0);
+					LCLR1.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 0);
 					LCLR1.controlLimitType = SPC_CONTROL_TARGET;
 					LCLR1.ComparisonOperator = false;
 					LCLR1.AlarmMessage = "";
-					CLRange.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 0, true, chartPosition);
+					CLRange.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Secondary Chart: Westgard Upper Limit Rule #4 Violation");
-					LCL__2.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 4, true, chartPosition);
+					LCL__2.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 4, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__2, SPC_UPPER_CONTROL_LIMIT_2, a1);
 					var LCL__S1 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S1", "Secondary Chart: Westgard Upper Limit Rule #6 Violation");
-					LCL__S1.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 6, true, chartPosition);
+					LCL__S1.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 6, true, chartPosition);
 					this.AddAdditionalControlLimit(LCL__S1, SPC_UPPER_CONTROL_LIMIT_1, a2);
 					var UCL__0 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "Target", "Secondary Chart: Westgard Upper Limit Rule #8 Violation");
-					UCL__0.SetControlRule(SPCControlLimitRecord.SPC_RULESET_WESTGARD, 8, true, chartPosition);
+					UCL__0.SetControlRule(SPCControlLimitRecord.WESTGARD_RULES, 8, true, chartPosition);
 					this.AddAdditionalControlLimit(UCL__0, SPC_LOWER_CONTROL_LIMIT_0, a2, false);
 				}
 			}

@@ -38,6 +38,18 @@ namespace com.ixnerel.spcchartwpf
         public const int DUNCAN_RULES = 8;
         public const int WESTGARD_RULES = 9;  
 
+        /// <summary>
+        /// Alarm kinds as the chart reads them from controlLimitType: LIMIT_NONE (the target,
+        /// never an alarm), a lower limit (LIMIT_LSL, the lowest crossed one is reported), an upper
+        /// limit (LIMIT_USL, the highest crossed one is reported), and the range LIMIT_TARGET to
+        /// LIMIT_ULIMIT1SIGMA that covers every kind, for rule alarms reported when nothing else is.
+        /// </summary>
+        public const int LIMIT_NONE = SPC_NOTA_LIMIT;
+        public const int LIMIT_LSL = SPC_LOWERTHAN_LIMIT;
+        public const int LIMIT_USL = SPC_GREATERTHAN_LIMIT;
+        public const int LIMIT_TARGET = SPC_NOTA_LIMIT;
+        public const int LIMIT_ULIMIT1SIGMA = SPC_OSCILLATION_LIMIT;
+
 		public const int SPC_RULE_TEMPLATE0 = 0; // centerline
 		public const int SPC_RULE_TEMPLATE1 = 1; // n of m below the lower limit
 		public const int SPC_RULE_TEMPLATE2 = 2; // n of m above the upper limit
@@ -1672,9 +1684,9 @@ namespace com.ixnerel.spcchartwpf
 		{
 			string resultstring = "";
 			string ts1 = chartpos == 0 ? SPCChartStrings.GetString(SPCChartStrings.SPCStringEnum.primarychart) : SPCChartStrings.GetString(SPCChartStrings.SPCStringEnum.secondarychart); //"Primary Chart" : "Secondary Chart";
-			// Relies on the rule-set string entries following rulesetBasic in the same order as
+			// Relies on the rule-set string entries following basic in the same order as
 			// the rule set constants 0..9.
-			string ts3 = SPCChartStrings.GetString((SPCChartStrings.SPCStringEnum)(SPCChartStrings.SPCStringEnum.rulesetBasic+controlRuleSet));
+			string ts3 = SPCChartStrings.GetString((SPCChartStrings.SPCStringEnum)(SPCChartStrings.SPCStringEnum.basic+controlRuleSet));
 			string ts4 =SPCChartStrings.GetString(SPCChartStrings.SPCStringEnum.rule)+" #"+controlRuleNum.ToString()+" "+ SPCChartStrings.GetString(SPCChartStrings.SPCStringEnum.violation);//"Rule #"+controlRuleNum.ToString()+" violation";
 			// Reads as "n of m", for example "2 of 3".
 			string ts5 = numberValuesForRuleViolation.ToString()+" of "+ numberValuesInCalculation.ToString();

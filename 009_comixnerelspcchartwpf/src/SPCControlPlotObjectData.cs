@@ -14,6 +14,42 @@ namespace com.ixnerel.spcchartwpf
     {
         public const int SPC_CONTROL_LABEL_INSIDE_PLOTAREA = 0;
         public const int SPC_CONTROL_LABEL_OUTSIDE_PLOTAREA = 1;
+        /// <summary>
+        /// The label sits on the limit line, inside the plot area.
+        /// </summary>
+        public const int LABELONLINE = SPC_CONTROL_LABEL_INSIDE_PLOTAREA;
+        /// <summary>
+        /// Marker plot of the sampled values.
+        /// </summary>
+        public const int MARKER_PLOT = SPCControlParameters.SAMPLE_DATA;
+        /// <summary>
+        /// Limit types (SPCControlLimitType) that a calculated limit value is assigned by: the
+        /// target, the lines at 1, 2 and 3 sigma, and the zero-sigma rule lines, which lie on the
+        /// target.
+        /// </summary>
+        public const int TARGET = SPCChartObjects.SPC_CONTROL_TARGET;
+        public const int LCL_3SIGMA = SPCChartObjects.SPC_LOWER_CONTROL_LIMIT_3;
+        public const int UCL_3SIGMA = SPCChartObjects.SPC_UPPER_CONTROL_LIMIT_3;
+        public const int LCL_2SIGMA = SPCChartObjects.SPC_LOWER_CONTROL_LIMIT_2;
+        public const int UCL_2SIGMA = SPCChartObjects.SPC_UPPER_CONTROL_LIMIT_2;
+        public const int LCL_1SIGMA = SPCChartObjects.SPC_LOWER_CONTROL_LIMIT_1;
+        public const int UCL_1SIGMA = SPCChartObjects.SPC_UPPER_CONTROL_LIMIT_1;
+        public const int LCL_USER = SPCChartObjects.SPC_LOWER_CONTROL_LIMIT_0;
+        public const int UCL_USER = SPCChartObjects.SPC_UPPER_CONTROL_LIMIT_0;
+        /// <summary>
+        /// Positions of the default lower and upper limit lines in a chart's control limit data
+        /// (position 0 is the target).
+        /// </summary>
+        public const int LINE_LCL = 1;
+        public const int LINE_UCL = 2;
+        /// <summary>
+        /// Limit modes (limitMode, SPCChartObjects.ControlLineMode). Calculated limits are worked
+        /// out again from the data and drawn with their history; inactive (not visible) limits are
+        /// worked out but not drawn; user limits keep their value.
+        /// </summary>
+        public const int LIMIT_MODE_CALCULATED = SPCChartObjects.CONTROL_LINE_FIXED;
+        public const int LIMIT_MODE_INACTIVE = SPCChartObjects.CONTROL_LINE_NOTVISIBLE;
+        public const int LIMIT_MODE_USER = SPCChartObjects.CONTROL_LINE_DISABLE;
         internal ChartAttribute defaultSamplePlotLineAttrib = new ChartAttribute(System.Windows.Media.Colors.Blue, 1.0, DashStyles.Solid);
         internal ChartAttribute defaultMeasuredPlotLineAttrib = new ChartAttribute(System.Windows.Media.Colors.Green, 2.0, DashStyles.Solid);
         internal ChartAttribute defaultLCLPlotLineAttrib = new ChartAttribute(SPCControlLimitRecord.defaultLowAlarmColor, 3.0, DashStyles.Solid);

@@ -218,6 +218,11 @@ namespace com.ixnerel.spcchartwpf
 		public const int TABLE_STRIPED_COLOR_BACKGROUND = 2;
 		public const int TABLE_SINGLE_COLOR_BACKGROUND_GRID = 3;
 		public const int TABLE_SINGLE_COLOR_BACKGROUND_GRIDCELL = 4;
+		/// <summary>
+		/// Mode for emphasising one cell: a rectangle aligned with the cell's column, filled with
+		/// backgroundColor1 and outlined with backgroundColor2.
+		/// </summary>
+		public const int TABLE_BG_RECTANGLE_XALIGNED = TABLE_SINGLE_COLOR_BACKGROUND_GRIDCELL;
 		
 		/// <summary>
 		/// Counts the rows started by IncrementRow since InitDefaults. Its parity chooses the

@@ -188,12 +188,12 @@ namespace com.ixnerel.spcchartwpf
         {
             if (processvar.SPCChartType == SPCControlChartData.SPC_xMaR_PLOT)
             {
-                calculatedValueMeanSrc = new SPCCalculatedValueRecord(SPCCalculatedValueRecord.SPC_INDIVIDUALS_CALC, "PC Mean");
-                calculatedValueSigmaSrc = new SPCCalculatedValueRecord(SPCCalculatedValueRecord.SPC_MOVING_RANGE_CALC, "PC_RANGE");
+                calculatedValueMeanSrc = new SPCCalculatedValueRecord(SPCCalculatedValueRecord.SPC_INDIVIDUAL_COPY_VALUE, "PC Mean");
+                calculatedValueSigmaSrc = new SPCCalculatedValueRecord(SPCCalculatedValueRecord.SPC_INDIVIDUAL_ABS_RANGE_CALC, "PC_RANGE");
             }
             else
             {
-                calculatedValueMeanSrc = new SPCCalculatedValueRecord(SPCCalculatedValueRecord.SPC_XBAR_CALC, "PC Mean");
+                calculatedValueMeanSrc = new SPCCalculatedValueRecord(SPCCalculatedValueRecord.SPC_MEAN_CALC, "PC Mean");
                 calculatedValueSigmaSrc = new SPCCalculatedValueRecord(SPCCalculatedValueRecord.SPC_RANGE_CALC, "PC_RANGE");
             }
         }
@@ -252,7 +252,7 @@ namespace com.ixnerel.spcchartwpf
             Double referencesigma = SPCControlParameters.GetSPCControlParameter(samplesize,
                 SPCControlParameters.SPC_D2_CONTROL_PARAMETER);
             // Plotted statistic for individuals chart is at different index
-            Int32 firstsubscript = SPCCalculatedValueRecord.SPC_XBAR_CALC;
+            Int32 firstsubscript = SPCCalculatedValueRecord.SPC_MEAN_CALC;
             if (spcDataVar.spcChartType == SPCControlChartData.SPC_xMaR_PLOT)
             {
                 // Individuals/moving-range charts read the range statistic from subscript 39 of
@@ -271,7 +271,7 @@ namespace com.ixnerel.spcchartwpf
                      * 5-6 means::
                      *   sigma = range/d2
                      */
-                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_XBAR_CALC);
+                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_MEAN_CALC);
                     
                     // Within-subgroup sigma is estimated as the average range divided by the d2
                     // constant for the sample size. For example, with a range of 4.652 and d2 of
@@ -288,7 +288,7 @@ namespace com.ixnerel.spcchartwpf
                     break;
 
                 case SPC_CPL_CALC:
-                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_XBAR_CALC);
+                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_MEAN_CALC);
                    
                     /* 
                      * Calculate within subgroup Cp value. If sample size = 1,
@@ -303,7 +303,7 @@ namespace com.ixnerel.spcchartwpf
                     break;
 
                 case SPC_CPU_CALC:
-                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_XBAR_CALC);
+                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_MEAN_CALC);
                     /* 
                      * Calculate within subgroup Cp value. If sample size = 1,
                      * 5-6 means::
@@ -317,7 +317,7 @@ namespace com.ixnerel.spcchartwpf
                     break;
 
                 case SPC_CPK_CALC:
-                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_XBAR_CALC);
+                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_MEAN_CALC);
                     /* 
                      * Calculate within subgroup Cp value. If sample size = 1,
                      * 5-6 means:
@@ -337,7 +337,7 @@ namespace com.ixnerel.spcchartwpf
 
                 case SPC_CPM_CALC:
                 {
-                        mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_XBAR_CALC);
+                        mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_MEAN_CALC);
                         /* 
                          * Calculate within subgroup Cp value. If sample size = 1,
                          * 5-6 means:
@@ -360,7 +360,7 @@ namespace com.ixnerel.spcchartwpf
 
                 case SPC_PP_CALC:
                 { 
-                        mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_XBAR_CALC);
+                        mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_MEAN_CALC);
                         // The Pp family uses the total sample sigma over all data instead of the
                         // within-subgroup range estimate, which is what separates performance
                         // indices from capability indices.
@@ -373,7 +373,7 @@ namespace com.ixnerel.spcchartwpf
                     break;
 
                 case SPC_PPL_CALC:
-                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_XBAR_CALC);
+                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_MEAN_CALC);
                     sigma = spcDataVar.GetTotalSampleSigma();
                     if (Math.Abs(sigma) > SPCControlChartData.SPC_TOLERANCE)
                     {
@@ -382,7 +382,7 @@ namespace com.ixnerel.spcchartwpf
                     break;
 
                 case SPC_PPU_CALC:
-                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_XBAR_CALC);
+                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_MEAN_CALC);
                     sigma = spcDataVar.GetTotalSampleSigma();
                     if (Math.Abs(sigma) > SPCControlChartData.SPC_TOLERANCE)
                     {
@@ -391,7 +391,7 @@ namespace com.ixnerel.spcchartwpf
                     break;
 
                 case SPC_PPK_CALC:
-                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_XBAR_CALC);
+                    mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_MEAN_CALC);
                     sigma = spcDataVar.GetTotalSampleSigma();
                     if (Math.Abs(sigma) > SPCControlChartData.SPC_TOLERANCE)
                     {
@@ -424,7 +424,7 @@ namespace com.ixnerel.spcchartwpf
             Double referencesigma = SPCControlParameters.GetSPCControlParameter(samplesize,
                 SPCControlParameters.SPC_D2_CONTROL_PARAMETER);
             // Plotted statistic for individuals chart is at different index
-            Int32 firstsubscript = SPCCalculatedValueRecord.SPC_XBAR_CALC;
+            Int32 firstsubscript = SPCCalculatedValueRecord.SPC_MEAN_CALC;
             if (spcDataVar.spcChartType == SPCControlChartData.SPC_xMaR_PLOT)
             {
                 firstsubscript = 39;
@@ -443,7 +443,7 @@ namespace com.ixnerel.spcchartwpf
              * 5-6 means:
              *   sigma = range/d2
              */
-            mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_XBAR_CALC);
+            mean = this.calculatedValueMeanSrc.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_MEAN_CALC);
             sigma = this.calculatedValueSigmaSrc.GetCalculatedValueStatistic(firstsubscript) / referencesigma;
             // The Cp group and the Pp group are guarded separately, so a zero within-subgroup
             // sigma leaves the Cp entries at 0.0 while the Pp entries may still be filled in.

@@ -164,13 +164,13 @@ public class SPCChartBase : ChartView
     private void InitGraphDefaults(SPCChartObjects chartobjects)
     {
          int charttype = chartobjects.ChartPosition;
-        if (charttype == SPCChartObjects.CHART_PRIMARY)
+        if (charttype == SPCChartObjects.PRIMARY_CHART)
         {
-            chartobjects.chartPosition = SPCChartObjects.CHART_PRIMARY;
+            chartobjects.chartPosition = SPCChartObjects.PRIMARY_CHART;
         }
         else
         {
-            chartobjects.chartPosition = SPCChartObjects.CHART_SECONDARY;
+            chartobjects.chartPosition = SPCChartObjects.SECONDARY_CHART;
         }
 
         if (this.xScaleMode == CartesianCoordinates.TIME)
@@ -230,11 +230,11 @@ public class SPCChartBase : ChartView
         EnableHScrollBar1 = enableScrollBar;
         SizeChanged += new System.Windows.SizeChangedEventHandler(controlGrid_SizeChanged);
         if (primaryChart == null)
-            primaryChart = new SPCChartObjects(this, ChartObjects.CHART_PRIMARY);
+            primaryChart = new SPCChartObjects(this, SPCChartObjects.PRIMARY_CHART);
         else
             primaryChart.InitSPCChartObjects();
         if (secondaryChart == null)
-            secondaryChart = new SPCChartObjects(this, ChartObjects.CHART_SECONDARY);
+            secondaryChart = new SPCChartObjects(this, SPCChartObjects.SECONDARY_CHART);
         else
             secondaryChart.InitSPCChartObjects();
 
@@ -459,7 +459,7 @@ public class SPCChartBase : ChartView
             if (plotobjdata.spcPlotObj.ChartObjAttributes.FillFlag)
             {
                 SPCControlPlotObjectData data = (SPCControlPlotObjectData)plotobjdata.parentChartObjects.controlLimitData[0];
-                if (data.parentChartObjects.chartPosition == ChartObjects.CHART_SECONDARY)
+                if (data.parentChartObjects.chartPosition == SPCChartObjects.SECONDARY_CHART)
                     data = (SPCControlPlotObjectData)plotobjdata.parentChartObjects.controlLimitData[1];
 
                 SPCControlLimitRecord record = data.controlLimitRecord;
@@ -1192,7 +1192,7 @@ public class SPCChartBase : ChartView
                         chartData.primaryControlLimitAlarms.InitializeArray(ChartCalcEngine.NO_ALARM);
                     // Limits owned by the secondary chart are skipped here, so their alarms never
                     // land in the primary alarm array.
-                    if (limitrecord.spcChartObject.chartPosition != ChartObjects.CHART_SECONDARY)
+                    if (limitrecord.spcChartObject.chartPosition != SPCChartObjects.SECONDARY_CHART)
                     {
                         // One history slot is filled per stored limit value; alarms are checked
                         // only for slots below CurrentNumberRecords.
@@ -1324,7 +1324,7 @@ public class SPCChartBase : ChartView
             for (int i = 0; i < numpts; i++)
             {
                 xvalues[i] = chartData.GetTimeValue(i);
-                if (chartobjects.chartValueSource == ChartObjects.chartValueSourceCalculated)
+                if (chartobjects.chartValueSource == SPCChartObjects.CALCULATED_VALUE_SOURCE)
                     yvalues[i] = chartData.GetCalculatedValue(chartobjects.chartValueIndex, i);
                 else
                     yvalues[i] = chartData.GetSampledValue(chartobjects.chartValueIndex, i);
@@ -1337,7 +1337,7 @@ public class SPCChartBase : ChartView
                 for (int i = 0; i < numpts; i++)
                 {
                     xvalues[i] = chartData.GetTimeValue(i);
-                    if (chartobjects.chartValueSource == ChartObjects.chartValueSourceCalculated)
+                    if (chartobjects.chartValueSource == SPCChartObjects.CALCULATED_VALUE_SOURCE)
                         yvalues[i] = chartData.GetCalculatedValue(chartobjects.chartValueIndex + 1, i);
                     else
                         yvalues[i] = chartData.GetSampledValue(chartobjects.chartValueIndex + 1, i);
@@ -1413,7 +1413,7 @@ public class SPCChartBase : ChartView
             for (int i = 0; i < numpts; i++)
             {
                 xvalues[i] = chartData.GetBatchNumberValue(i);
-                if (chartobjects.chartValueSource == ChartObjects.chartValueSourceCalculated)
+                if (chartobjects.chartValueSource == SPCChartObjects.CALCULATED_VALUE_SOURCE)
                     yvalues[i] = chartData.GetCalculatedValue(chartobjects.chartValueIndex, i);
                 else
                     yvalues[i] = chartData.GetSampledValue(chartobjects.chartValueIndex, i);
@@ -1425,7 +1425,7 @@ public class SPCChartBase : ChartView
                 for (int i = 0; i < numpts; i++)
                 {
                     xvalues[i] = chartData.GetBatchNumberValue(i);
-                    if (chartobjects.chartValueSource == ChartObjects.chartValueSourceCalculated)
+                    if (chartobjects.chartValueSource == SPCChartObjects.CALCULATED_VALUE_SOURCE)
                         yvalues[i] = chartData.GetCalculatedValue(chartobjects.chartValueIndex + 1, i);
                     else
                         yvalues[i] = chartData.GetSampledValue(chartobjects.chartValueIndex + 1, i);
@@ -1641,7 +1641,7 @@ public class SPCChartBase : ChartView
                 symbolattrib = (ChartAttribute)((SimpleLineMarkerPlot)chartobjects.processVariableData.spcPlotObj).SymbolAttributes.Clone();
                 symbolattrib2 = (ChartAttribute)((SimpleLineMarkerPlot)chartobjects.processVariableData.spcPlotObj).SymbolAttributes.Clone();
                 alarmdetected = false;
-                if (chartobjects.chartPosition == ChartObjects.CHART_PRIMARY)
+                if (chartobjects.chartPosition == SPCChartObjects.PRIMARY_CHART)
                 {
                     // Alarm index 0 is read as a limit record too; points whose limit type is
                     // LIMIT_NONE keep the default symbol.
@@ -1705,11 +1705,11 @@ public class SPCChartBase : ChartView
                 graphStopPosY1 = graphStartPosY1 + graphheight / 2.0 - interGraphMargin / 2.0;
             graphStartPosY2 = graphStopPosY1 + interGraphMargin;
             graphStopPosY2 = graphBottomPos - extraplotspace;
-            if (chartobjects.chartPosition == ChartObjects.CHART_SECONDARY)
+            if (chartobjects.chartPosition == SPCChartObjects.SECONDARY_CHART)
                 chartobjects.pPhysTransform1.SetGraphBorderDiagonal(graphStartPosX, graphStartPosY2, graphStopPosX, graphStopPosY2);
             else
                 chartobjects.pPhysTransform1.SetGraphBorderDiagonal(graphStartPosX, graphStartPosY1, graphStopPosX, graphStopPosY1);
-            if (chartobjects.chartPosition == ChartObjects.CHART_PRIMARY)
+            if (chartobjects.chartPosition == SPCChartObjects.PRIMARY_CHART)
                 g.AddChartObject(chartobjects.graphBackground);
             g.AddChartObject(chartobjects.plotBackground);
             chartobjects.xAxis.InitAxis(chartobjects.pPhysTransform1, ChartObj.AXIS_HORZ);
@@ -1845,7 +1845,7 @@ public class SPCChartBase : ChartView
                 g.AddChartObject(tempclone);
             }
             // Data tooltips are set up only for the primary chart.
-            if (chartobjects.chartPosition == ChartObjects.CHART_PRIMARY)
+            if (chartobjects.chartPosition == SPCChartObjects.PRIMARY_CHART)
                 InitializeDataToolTips(chartobjects);
 
         }
@@ -1973,7 +1973,7 @@ public class SPCChartBase : ChartView
             else
                 tempx = chartData.GetTimeValue(datapointindex).GetCalendarMsecs();
             double tempy = 0.0;
-            if (chartobjects.chartValueSource == ChartObjects.chartValueSourceCalculated)
+            if (chartobjects.chartValueSource == SPCChartObjects.CALCULATED_VALUE_SOURCE)
                 tempy = chartData.GetCalculatedValue(chartobjects.chartValueIndex, datapointindex);
             else
                 tempy = chartData.GetSampledValue(chartobjects.chartValueIndex, datapointindex);
@@ -1993,7 +1993,7 @@ public class SPCChartBase : ChartView
         int retval = 0;
         if (chartData != null)
         {
-            if (chart == ChartObjects.CHART_PRIMARY)
+            if (chart == SPCChartObjects.PRIMARY_CHART)
                 retval = AddAnnotation(primaryChart, datapointindex, text);
             else
                 retval = AddAnnotation(secondaryChart, datapointindex, text);
@@ -2011,7 +2011,7 @@ public class SPCChartBase : ChartView
             else
                 tempx = chartData.GetTimeValue(datapointindex).GetCalendarMsecs();
             double tempy = 0.0;
-            if (chartobjects.chartValueSource == ChartObjects.chartValueSourceCalculated)
+            if (chartobjects.chartValueSource == SPCChartObjects.CALCULATED_VALUE_SOURCE)
                 tempy = chartData.GetCalculatedValue(chartobjects.chartValueIndex, datapointindex);
             else
                 tempy = chartData.GetSampledValue(chartobjects.chartValueIndex, datapointindex);
@@ -2028,7 +2028,7 @@ public class SPCChartBase : ChartView
     public int AddAnnotation(int chart, int datapointindex, ChartText textobj)
     {
         int retval = 0;
-        if (chart == ChartObjects.CHART_PRIMARY)
+        if (chart == SPCChartObjects.PRIMARY_CHART)
             retval = AddAnnotation(primaryChart, datapointindex, textobj);
         else
             retval = AddAnnotation(secondaryChart, datapointindex, textobj);
@@ -2046,7 +2046,7 @@ public class SPCChartBase : ChartView
     public int AddAnnotation(int chart, ChartCalendar x, double y, ChartText textobj)
     {
         int retval = 0;
-        if (chart == ChartObjects.CHART_PRIMARY)
+        if (chart == SPCChartObjects.PRIMARY_CHART)
             retval = AddAnnotation(primaryChart, x, y, textobj);
         else
             retval = AddAnnotation(secondaryChart, x, y, textobj);
