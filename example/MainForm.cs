@@ -4,10 +4,15 @@
 // give them a text.
 using System;
 using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Fact.Common;
 using Fact.Controls;
+using NordaLix.API.Quality;
+using NordaLix.Server.Proxies;
 
 namespace Example
 {
@@ -33,6 +38,7 @@ namespace Example
 			Offer(1, "Start", Color.SeaGreen, 0, delegate { Report("Start"); });
 			Offer(2, "Stop", Color.Firebrick, 0, delegate { Report("Stop"); });
 			Offer(3, "Report", Color.SteelBlue, 5, delegate { Report("Report"); });
+			Offer(4, "Quality", Color.DarkOrange, 0, RunQualitySequence);
 
 			Bar.RegisterAvailableButtons(CONTROL_ID, this);
 			Bar.CurrentControl = CONTROL_ID;
@@ -80,6 +86,44 @@ namespace Example
 		private void Configure_Click(object sender, EventArgs e)
 		{
 			Bar.Configure(USER_EXECUTION_LEVEL);
+		}
+
+		/// <summary>
+		/// The quality sequence, through the middleware stand-in that the settings MesServerHost and
+		/// MesServerPort name: defines a characteristic, adds a sample, records two results for it
+		/// and shows the rows read back, and the quality service's failure mode count.
+		/// </summary>
+		private void RunQualitySequence()
+		{
+			try
+			{
+				string host = ConfigurationManager.AppSettings["MesServerHost"];
+				int port = int.Parse(ConfigurationManager.AppSettings["MesServerPort"]);
+				SyncCmdProxy.SetDefaultEndpointConfiguration(host, port, MWProtocolType.Tcp);
+				EventBrokerProxy.SetDefaultEndpointConfiguration(host, port, MWProtocolType.Tcp);
+
+				string name = "Diameter " + DateTime.Now.ToString("HHmmss");
+				int charId, sampleId, rowId;
+				DateTime lastEditAt;
+				Characteristic.Add(1, name, null, null, 1, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null,
+					null, null, null, null, null, null, null, null, null, null, null, null, null, null, null,
+					null, null, null, null, null, null, null, null, null, null, null, null, null, null, null,
+					null, null, null, null, null, null, null, null, null, null, null, null, null, null, null,
+					null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, out lastEditAt, out charId);
+				Sample.Add(1, 1, "Sample of " + name, null, null, null, null, null, null, null, null, null, null, null, null, null, null,
+					DateTime.Now, null, null, null, null, null, null, null, null, 1, null, null, null, null, null, null, out sampleId, out lastEditAt);
+				Result.Add(1, sampleId, charId, 1, 10.02, null, "example", DateTime.Now, null, null, out rowId, out lastEditAt);
+				Result.Add(1, sampleId, charId, 2, 9.97, null, "example", DateTime.Now, null, null, out rowId, out lastEditAt);
+
+				DataTable results = Result.GetAll(null, sampleId, charId, null, null, null, null, null, null, null, null).Tables[0];
+				Status.Text = name + ", sample " + sampleId + ": " + String.Join("; ", results.Rows.Cast<DataRow>()
+					.Select(r => "value " + r["value_no"] + " = " + r["result_value"]))
+					+ ". Failure modes on the quality service: " + new QualityAPIClient().GetFailureModeList().Count;
+			}
+			catch (Exception e)
+			{
+				Status.Text = "Quality sequence failed: " + e.Message;
+			}
 		}
 
 		private void Report(string what)

@@ -8,7 +8,8 @@
 //
 // SyncCmdSvc and EventBrokerSvc are net.tcp (security None), each on a free port of its own that
 // its metadata names; ProxyConfigSvc is WSHttp (security None) and hands out the appSettings of
-// MesServer.exe.config. data.xml is a DataSet XML file whose tables are loaded at start.
+// MesServer.exe.config; QualitySvc (QualityService.cs) is BasicHttp. data.xml is a DataSet XML
+// file whose tables are loaded at start.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -41,6 +42,7 @@ namespace MesServer
             Host(new SyncCmdService(store), typeof(ISyncCmdContract), TcpBinding(), TcpAddress("SyncCmdSvc"), http + "SyncCmdSvc");
             Host(broker, typeof(IEventBrokerContract), TcpBinding(), TcpAddress("EventBrokerSvc"), http + "EventBrokerSvc");
             Host(new ProxyConfigService(), typeof(IProxyConfigContract), new WSHttpBinding(SecurityMode.None), http + "ProxyConfigSvc", http + "ProxyConfigSvc");
+            Host(new QualityService(store), typeof(NordaLix.API.Quality.IContract), new BasicHttpBinding(), http + "QualitySvc", http + "QualitySvc");
 
             Console.WriteLine("MesServer ready on " + http);
             Thread.Sleep(Timeout.Infinite);

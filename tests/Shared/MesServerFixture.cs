@@ -22,9 +22,16 @@ namespace MesServer.Testing
         {
         }
 
-        protected MesServerFixture(string dataFile)
+        protected MesServerFixture(string dataFile) : this(dataFile, 0)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        }
+
+        /// <summary>
+        /// Starts the stand-in on the port given, or on a free one for 0.
+        /// </summary>
+        protected MesServerFixture(string dataFile, int port)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, port);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();

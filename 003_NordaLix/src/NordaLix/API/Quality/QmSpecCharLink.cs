@@ -292,6 +292,7 @@ namespace NordaLix.API.Quality
 			exec.AddParam("lrv_is_mult", lrvIsMult);
 			exec.AddParam("urv_is_mult", urvIsMult);
 			exec.AddParam("severity_cd", severityCd);
+			exec.AddParam("plan_id", planId);
 			exec.AddParam("sample_size_source", sampleSizeSource);
 			exec.AddParam("normal_sample_size", normalSampleSize);
 			exec.AddParam("minimum_sample_size", minimumSampleSize);

@@ -59,10 +59,10 @@ namespace NordaLix.API.Quality
 			DBString spare2, DBString spare3, DBString spare4, DBString lastEditComment,
 			out DateTime lastEditAt, out int qmSpecId)
 		{
-			// Post is used for inserts. The new id and edit time come back through the out
+			// Add is used for inserts. The new id and edit time come back through the out
 			// parameters rather than from the builder.
 			XMLExecBuilder xb = new XMLExecBuilder(sessionId, "qm_spec",
-				StdWriteCommands.Post);
+				StdWriteCommands.Add);
 
 			xb.AddParam("qm_spec_name", qmSpecName);
 			xb.AddParam("qm_spec_desc", qmSpecDesc);
@@ -387,10 +387,10 @@ namespace NordaLix.API.Quality
 			ref DateTime lastEditAt)
 		{
 
-			// Put sends every field. UpdateSpecific below uses PutSpecific and accepts nullable
+			// Update sends every field. UpdateSpecific below accepts nullable
 			// editLevel and categoryId.
 			XMLExecBuilder xb = new XMLExecBuilder(sessionId, "qm_spec",
-				StdWriteCommands.Put);
+				StdWriteCommands.Update);
 
 			xb.AddParam("qm_spec_id", qmSpecId);
 			xb.AddParam("qm_spec_name", qmSpecName);
@@ -457,10 +457,10 @@ namespace NordaLix.API.Quality
 			ref DateTime? lastEditAt)
 		{
 
-			// PutSpecific sends the same parameter names as Put, but editLevel, categoryId and
+			// UpdateSpecific sends the same parameter names as Update, but editLevel, categoryId and
 			// lastEditAt may be null here.
 			XMLExecBuilder xb = new XMLExecBuilder(sessionId, "qm_spec",
-				StdWriteCommands.PutSpecific);
+				StdWriteCommands.UpdateSpecific);
 
 			xb.AddParam("qm_spec_id", qmSpecId);
 			xb.AddParam("qm_spec_name", qmSpecName);

@@ -80,14 +80,14 @@ namespace NordaLix.API.Quality
         #endregion
 
         #region Delivery Defect
-        public IList<DelOrderDefect> GetDeliveryDefectExtendedListById(String DeliveryId)
+        public IList<DelOrderDefectExtended> GetDeliveryDefectExtendedListById(String DeliveryId)
         {
             return this.Contract.GetDeliveryDefectExtendedListById(DeliveryId);
         }
         #endregion
 
         #region Delivery Nonconformance
-        public IList<DelOrderNonConformance> GetDeliveryNonConformanceExtendedListById(String DeliveryId)
+        public IList<DelOrderNonConformanceExtended> GetDeliveryNonConformanceExtendedListById(String DeliveryId)
         {
             return this.Contract.GetDeliveryNonConformanceExtendedListById(DeliveryId);
         }

@@ -155,7 +155,7 @@ namespace NordaLix.API.Quality
 			IMiddlewareAccess acc = MiddlewareAccessFactory.CreateInstance();
 			// The full update uses the StdWriteCommands value, while Add and Delete pass the
 			// command as a literal string; the table name must match across all methods.
-			XMLExecBuilder xec = new XMLExecBuilder(sessionId, "sample_char_link", StdWriteCommands.update);
+			XMLExecBuilder xec = new XMLExecBuilder(sessionId, "sample_char_link", StdWriteCommands.Update);
 			xec.AddParam("sample_id", sampleId);
 			xec.AddParam("char_id", charId);
 			xec.AddParam("qm_spec_id", qmSpecId);
@@ -196,7 +196,7 @@ namespace NordaLix.API.Quality
          ref DateTime? lastEditAt)
 		{
 			IMiddlewareAccess acc = MiddlewareAccessFactory.CreateInstance();
-			XMLExecBuilder xec = new XMLExecBuilder(sessionId, "sample_char_link", StdWriteCommands.updatespecific);
+			XMLExecBuilder xec = new XMLExecBuilder(sessionId, "sample_char_link", StdWriteCommands.UpdateSpecific);
 			xec.AddParam("sample_id", sampleId);
 			xec.AddParam("char_id", charId);
 			xec.AddParam("qm_spec_id", qmSpecId);

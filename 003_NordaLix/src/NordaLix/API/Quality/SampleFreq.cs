@@ -63,7 +63,7 @@ namespace NordaLix.API.Quality
     {
       // The object name and command select the middleware handler. They must match what the
       // handler expects, and the parameter names below must match its fields.
-      XMLExecBuilder xb = new XMLExecBuilder(sessionId, "sample_freq", StdWriteCommands.add);
+      XMLExecBuilder xb = new XMLExecBuilder(sessionId, "sample_freq", StdWriteCommands.Add);
 
       xb.AddParam("freq_name", freqName);
       xb.AddParam("freq_desc", freqDesc);
@@ -99,7 +99,7 @@ namespace NordaLix.API.Quality
     public static void Delete(int sessionId,
                               int freqId)
     {
-      XMLExecBuilder xb = new XMLExecBuilder(sessionId, "sample_freq", StdWriteCommands.delete);
+      XMLExecBuilder xb = new XMLExecBuilder(sessionId, "sample_freq", StdWriteCommands.Delete);
       xb.AddParam("freq_id", freqId);
       MiddlewareAccess.SendXMLCmd(xb.Xml);
     }
@@ -111,7 +111,7 @@ namespace NordaLix.API.Quality
     public static void DeleteAll(int sessionId,
                                  int? freqId)
     {
-      XMLExecBuilder xb = new XMLExecBuilder(sessionId, "sample_freq", StdWriteCommands.deleteAll);
+      XMLExecBuilder xb = new XMLExecBuilder(sessionId, "sample_freq", StdWriteCommands.DeleteAll);
       xb.AddParam("freq_id", freqId);
       MiddlewareAccess.SendXMLCmd(xb.Xml);
     }
@@ -234,7 +234,7 @@ namespace NordaLix.API.Quality
                               DBString lastEditComment,
                               ref DateTime lastEditAt)
     {
-      XMLExecBuilder xb = new XMLExecBuilder(sessionId, "sample_freq", StdWriteCommands.update);
+      XMLExecBuilder xb = new XMLExecBuilder(sessionId, "sample_freq", StdWriteCommands.Update);
 
       xb.AddParam("freq_id", freqId);
       xb.AddParam("freq_name", freqName);
@@ -298,7 +298,7 @@ namespace NordaLix.API.Quality
                                       DBString lastEditComment,
                                       ref DateTime? lastEditAt)
     {
-      XMLExecBuilder xb = new XMLExecBuilder(sessionId, "sample_freq", StdWriteCommands.updateSpecific);
+      XMLExecBuilder xb = new XMLExecBuilder(sessionId, "sample_freq", StdWriteCommands.UpdateSpecific);
 
       xb.AddParam("freq_id", freqId);
       xb.AddParam("freq_name", freqName);

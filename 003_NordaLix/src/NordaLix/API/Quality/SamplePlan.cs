@@ -161,7 +161,7 @@ namespace NordaLix.API.Quality
                               ref DateTime lastEditAt)
     {
       var middlewareAccess = MiddlewareAccessFactory.CreateInstance();
-      var xb = new XMLExecBuilder(sessionId, "sample_plan", StdWriteCommands.update);
+      var xb = new XMLExecBuilder(sessionId, "sample_plan", StdWriteCommands.Update);
 
       xb.AddParam("plan_id", planId);
       xb.AddParam("plan_name", planName);
@@ -202,7 +202,7 @@ namespace NordaLix.API.Quality
                                       ref DateTime? lastEditAt)
     {
       var middlewareAccess = MiddlewareAccessFactory.CreateInstance();
-      var xb = new XMLExecBuilder(sessionId, "sample_plan", StdWriteCommands.updateSpecific);
+      var xb = new XMLExecBuilder(sessionId, "sample_plan", StdWriteCommands.UpdateSpecific);
 
       xb.AddParam("plan_id", planId);
       xb.AddParam("plan_name", planName);

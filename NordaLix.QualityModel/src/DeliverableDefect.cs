@@ -1,0 +1,9 @@
+namespace NordaLix.QualityModel
+{
+    /// <summary>
+    /// A defect recorded against a deliverable.
+    /// </summary>
+    public class DeliverableDefect
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace NordaLix.QualityModel
+{
+    /// <summary>
+    /// A failure mode of the quality service.
+    /// </summary>
+    public class FailureMode
+    {
+    }
+}
