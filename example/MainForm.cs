@@ -8,9 +8,11 @@ using System.Configuration;
 using System.Data;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Fact.Common;
 using Fact.Controls;
+using NordaLix.Controls;
 using NordaLix.API.Quality;
 using NordaLix.Server.Proxies;
 
@@ -25,6 +27,7 @@ namespace Example
 		private readonly Label Status = new Label();
 		private readonly Dictionary<int, Action> Actions = new Dictionary<int, Action>();
 		private string OfferedButtons = "";
+		private string LastCharacteristicName = "Diameter";
 
 		public MainForm()
 		{
@@ -39,6 +42,7 @@ namespace Example
 			Offer(2, "Stop", Color.Firebrick, 0, delegate { Report("Stop"); });
 			Offer(3, "Report", Color.SteelBlue, 5, delegate { Report("Report"); });
 			Offer(4, "Quality", Color.DarkOrange, 0, RunQualitySequence);
+			Offer(5, "Chart", Color.Purple, 0, ShowSpcChart);
 
 			Bar.RegisterAvailableButtons(CONTROL_ID, this);
 			Bar.CurrentControl = CONTROL_ID;
@@ -103,6 +107,7 @@ namespace Example
 				EventBrokerProxy.SetDefaultEndpointConfiguration(host, port, MWProtocolType.Tcp);
 
 				string name = "Diameter " + DateTime.Now.ToString("HHmmss");
+				LastCharacteristicName = name;
 				int charId, sampleId, rowId;
 				DateTime lastEditAt;
 				Characteristic.Add(1, name, null, null, 1, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null,
@@ -124,6 +129,41 @@ namespace Example
 			{
 				Status.Text = "Quality sequence failed: " + e.Message;
 			}
+		}
+
+		/// <summary>
+		/// Opens a form holding an SPC chart of the characteristic the quality sequence defined
+		/// last. The chart is WPF: where WPF is missing (Mono) the control cannot be loaded, and the
+		/// error is shown instead.
+		/// </summary>
+		private void ShowSpcChart()
+		{
+			try
+			{
+				OpenChartForm();
+			}
+			catch (Exception e)
+			{
+				Status.Text = "The SPC chart cannot be shown here: " + e.Message;
+			}
+		}
+
+		/// <summary>
+		/// Kept apart from ShowSpcChart, so that a chart control that cannot be loaded fails
+		/// inside ShowSpcChart's try.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void OpenChartForm()
+		{
+			Form chartForm = new Form();
+			chartForm.Text = "SPC chart";
+			chartForm.Size = new Size(800, 600);
+			SpcChartControl chart = new SpcChartControl();
+			chart.Dock = DockStyle.Fill;
+			chart.CharacteristicNameFilter = LastCharacteristicName;
+			chartForm.Controls.Add(chart);
+			chartForm.Show(this);
+			chart.DisplayChart();
 		}
 
 		private void Report(string what)

@@ -4,15 +4,10 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Forms;
 using Fact.Common;
-using Fact.Common.Interfaces;
 using com.ixnerel.chart2dwpf;
 using com.ixnerel.spcchartwpf;
-using Fact.MCSI.Interfaces;
-using NordaLix.API.Factory.Quality;
 using NordaLix.Controls.SpcChart.Model;
 using NordaLix.Controls.SpcChart.ViewModel;
-using NordaLix.Runtime;
-using NordaLix.Utility;
 
 namespace NordaLix.Controls
 {
@@ -615,7 +610,7 @@ namespace NordaLix.Controls
 		{
 			// SPCChartStrings is static, so the string applies to every chart in the process, not
 			// just this control.
-			SPCChartStrings.SetString(stringId, stringValue);
+			SPCChartStrings.SetString((SPCChartStrings.SPCStringEnum)stringId, stringValue);
 		}
 
 		internal virtual void SetNumberofDefectOpportunites(int numberOfDefectOpportunities)

@@ -246,6 +246,18 @@ namespace NordaLix.API.Quality
         }
 
         /// <summary>
+        /// Get all characteristics, filtered by id, name and description where those are not null
+        /// </summary>
+        static public DataSet GetAll(int? charId, string charName, string charDesc)
+        {
+            XMLReadBuilder aBuilder = new XMLReadBuilder("characteristic", "getall");
+            aBuilder.AddFilter("char_id", charId);
+            aBuilder.AddFilter("char_name", charName);
+            aBuilder.AddFilter("char_desc", charDesc);
+            return MiddlewareAccess.GetDS(aBuilder.Xml);
+        }
+
+        /// <summary>
         /// Get a specific characteristic
         /// </summary>
         /// <param name="charId">id of characteristic to get</param>

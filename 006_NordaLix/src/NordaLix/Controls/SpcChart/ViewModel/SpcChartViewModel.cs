@@ -8,6 +8,7 @@ using NordaLix.Controls.SpcChart.Model;
 
 using Fact.Client;
 using Fact.Common;
+using UIHelper = Fact.Common.Helper;
 
 namespace NordaLix.Controls.SpcChart.ViewModel
 {
@@ -1740,7 +1741,7 @@ namespace NordaLix.Controls.SpcChart.ViewModel
 						
 					calculatedLimits = true;
 				}
-				else if (_chartInformation.ControlLimitSource == ControlLimitSource.Trailing)
+				else if (_chartInformation.ControlLimitSource == ControlLimitSource.Automatic)
 				{
 					usingTrailingLimits = true;
 				}
