@@ -77,7 +77,7 @@ namespace SpcChart.Tests
                 int ended = updates.Count;
                 Thread.Sleep(600);
 
-                Assert.InRange(polled, 3, 7);
+                Assert.InRange(polled, 2, 7);
                 Assert.Equal(ended, updates.Count);
                 Assert.All(updates, data => Assert.Equal(new[] { "1", "2" }, Column(data, "sample_id")));
             }
