@@ -198,12 +198,7 @@ namespace MesServer
                 {
                     throw new InvalidOperationException("Unknown table " + match.Groups[1].Value);
                 }
-                DataTable rows = table.Clone();
-                foreach (DataRow row in table.Select(match.Groups[2].Value, match.Groups[3].Value))
-                {
-                    rows.ImportRow(row);
-                }
-                return InSet(rows);
+                return InSet(Copy(table, table.Select(match.Groups[2].Value, match.Groups[3].Value)));
             }
         }
 
@@ -219,15 +214,7 @@ namespace MesServer
                 {
                     return new DataTable(name);
                 }
-                DataTable rows = table.Clone();
-                foreach (DataRow row in table.Rows)
-                {
-                    if (match(row))
-                    {
-                        rows.ImportRow(row);
-                    }
-                }
-                return rows;
+                return Copy(table, table.Rows.Cast<DataRow>().Where(match));
             }
         }
 
@@ -354,9 +341,7 @@ namespace MesServer
             Action<DataTable, bool> changed = Changed;
             if (changed != null)
             {
-                DataTable copy = row.Table.Clone();
-                copy.ImportRow(row);
-                changed(copy, deleted);
+                changed(Copy(row.Table, new[] { row }), deleted);
             }
         }
 
@@ -441,6 +426,19 @@ namespace MesServer
                 }
             }
             return next;
+        }
+
+        /// <summary>
+        /// A table of the same columns holding copies of the rows.
+        /// </summary>
+        private static DataTable Copy(DataTable table, IEnumerable<DataRow> rows)
+        {
+            DataTable copy = table.Clone();
+            foreach (DataRow row in rows)
+            {
+                copy.ImportRow(row);
+            }
+            return copy;
         }
 
         private static DataSet InSet(DataTable table)
