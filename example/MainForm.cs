@@ -1,8 +1,10 @@
 // Example host program: it does the host's part for the libraries, and no more. A form carries a
 // ButtonBar (002); the form is the one IAvailableButtons that offers the bar its buttons, and it
 // handles their clicks. Right-click the bar to configure it: place buttons from the palette and
-// give them a text.
+// give them a text. The form also keeps, in memory, the images added there (IPersistImage), and
+// lets the user pick the form that the open-form button (ID 27) carries (ISelectForm).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
@@ -18,14 +20,15 @@ using NordaLix.Server.Proxies;
 
 namespace Example
 {
-	internal class MainForm : Form, IAvailableButtons
+	internal class MainForm : Form, IAvailableButtons, IPersistImage, ISelectForm
 	{
 		private const string CONTROL_ID = "Example";
 		private const int USER_EXECUTION_LEVEL = 1;
 
 		private readonly ButtonBar Bar = new ButtonBar();
 		private readonly Label Status = new Label();
-		private readonly Dictionary<int, Action> Actions = new Dictionary<int, Action>();
+		private readonly Dictionary<int, Action<object>> Actions = new Dictionary<int, Action<object>>();
+		private readonly Dictionary<string, Image> SavedImages = new Dictionary<string, Image>();
 		private string OfferedButtons = "";
 		private string LastCharacteristicName = "Diameter";
 
@@ -35,16 +38,19 @@ namespace Example
 			ClientSize = new Size(1024, 600);
 
 			// The buttons on offer: id, name (tooltip and image key), image colour, execution
-			// level and what a click does. To offer another, add a line here.
+			// level and what a click does with its user data. To offer another, add a line here.
 			Bar.Images = new ImageList();
 			Bar.Images.ImageSize = new Size(32, 32);
 			Offer(1, "Start", Color.SeaGreen, 0, delegate { Report("Start"); });
 			Offer(2, "Stop", Color.Firebrick, 0, delegate { Report("Stop"); });
 			Offer(3, "Report", Color.SteelBlue, 5, delegate { Report("Report"); });
-			Offer(4, "Quality", Color.DarkOrange, 0, RunQualitySequence);
-			Offer(5, "Chart", Color.Purple, 0, ShowSpcChart);
+			Offer(4, "Quality", Color.DarkOrange, 0, delegate { RunQualitySequence(); });
+			Offer(5, "Chart", Color.Purple, 0, delegate { ShowSpcChart(); });
+			Offer(27, "Open form", Color.Teal, 0, delegate(object userData) { Status.Text = "Open form: " + userData; });
 
 			Bar.RegisterAvailableButtons(CONTROL_ID, this);
+			Bar.PersistImage = this;
+			Bar.SelectForm = this;
 			Bar.CurrentControl = CONTROL_ID;
 			Bar.ButtonClicked += new ButtonClickedHandler(Bar_ButtonClicked);
 			Bar.BorderStyle = BorderStyle.FixedSingle;
@@ -57,7 +63,7 @@ namespace Example
 			Controls.Add(Bar);
 		}
 
-		private void Offer(int id, string name, Color colour, int executionLevel, Action click)
+		private void Offer(int id, string name, Color colour, int executionLevel, Action<object> click)
 		{
 			Bitmap image = new Bitmap(32, 32);
 			using (Graphics g = Graphics.FromImage(image))
@@ -80,11 +86,57 @@ namespace Example
 			return "<buttons>" + OfferedButtons + "</buttons>";
 		}
 
+		/// <summary>
+		/// IPersistImage: keeps an image added in the configuration dialog. In memory is enough:
+		/// the bar's configuration, which names the images, is not kept across restarts either.
+		/// </summary>
+		public void SaveImage(string name, Image image)
+		{
+			SavedImages[name] = image;
+		}
+
+		/// <summary>
+		/// IPersistImage: the image kept under name, or null.
+		/// </summary>
+		public Image LoadImage(string name)
+		{
+			Image image;
+			return SavedImages.TryGetValue(name, out image) ? image : null;
+		}
+
+		/// <summary>
+		/// IPersistImage: the names of the images kept, which the dialog offers for a button.
+		/// </summary>
+		public ArrayList ListImageNames()
+		{
+			return new ArrayList(SavedImages.Keys);
+		}
+
+		/// <summary>
+		/// ISelectForm: lets the user pick a form file for the open-form button; false on cancel.
+		/// </summary>
+		public bool PopupSelectForm(string title, ref string formName)
+		{
+			using (OpenFileDialog dialog = new OpenFileDialog())
+			{
+				dialog.Title = title;
+				if (dialog.ShowDialog() != DialogResult.OK)
+					return (false);
+				formName = dialog.FileName;
+				return (true);
+			}
+		}
+
+		/// <summary>
+		/// ISelectForm: true, so the dialog also offers the form type (kept as "form|typeIndex").
+		/// </summary>
+		public bool AllowOpenTypeSelection { get { return (true); } }
+
 		private void Bar_ButtonClicked(object sender, ButtonClickedArgs e)
 		{
-			Action click;
+			Action<object> click;
 			if (Actions.TryGetValue(e.ID, out click))
-				click();
+				click(e.UserData);
 		}
 
 		private void Configure_Click(object sender, EventArgs e)
