@@ -17,7 +17,7 @@ namespace FactCommon.Tests
             "<MiddlewareValidation Version=\"1.0\"><ObjectCommand Name=\"Lot.Add\">"
             + "<Parameter Name=\"lot_id\" DataType=\"string\" Nullable=\"false\" MaxLength=\"5\" />"
             + "<Parameter Name=\"qty\" DataType=\"double\" Nullable=\"true\"><RangeValidation Min=\"0\" Max=\"100\" /></Parameter>"
-            + "<Parameter Name=\"max_qty\" DataType=\"int32\" Nullable=\"true\">"
+            + "<Parameter Name=\"max_qty\" DataType=\"double\" Nullable=\"true\">"
             + "<ExpressionValidation Expression=\"$$max_qty &gt;= $$qty\" ErrorMessage=\"max below qty\" /></Parameter>"
             + "</ObjectCommand></MiddlewareValidation>";
 
@@ -36,6 +36,8 @@ namespace FactCommon.Tests
             MiddlewareValidation rules = MiddlewareValidation.FromXml(Rules);
 
             rules.Validate("lot.add", Command("L1", "10", "20"));
+            // Decimals compare as numbers, though "10.5" would also read as a date.
+            rules.Validate("lot.add", Command("L1", "10.5", "20"));
 
             Assert.Equal(MESExceptionType.ValidationRange,
                 Assert.Throws<MESException>(() => rules.Validate("lot.add", Command("L1", "150", "200"))).ExceptionType);
@@ -43,7 +45,7 @@ namespace FactCommon.Tests
                 Assert.Throws<MESException>(() => rules.Validate("lot.add", Command("L123456", "10", "20"))).ExceptionType);
             Assert.Equal(MESExceptionType.ValidationNull,
                 Assert.Throws<MESException>(() => rules.Validate("lot.add", Command("", "10", "20"))).ExceptionType);
-            MESException expression = Assert.Throws<MESException>(() => rules.Validate("lot.add", Command("L1", "10", "5")));
+            MESException expression = Assert.Throws<MESException>(() => rules.Validate("lot.add", Command("L1", "10.5", "9.5")));
             Assert.Equal(MESExceptionType.ValidationExpression, expression.ExceptionType);
             Assert.Equal("max below qty", expression.Message);
         }

@@ -120,8 +120,10 @@ namespace Fact.Common.Validation
 
                         //check if datetime, convert to ticks
                         System.DateTime dt;
-                        // Dates become ticks so that "<" and ">" compare them in time order.
-                        if (System.DateTime.TryParse(value, out dt))
+                        double number;
+                        // Dates become ticks so that "<" and ">" compare them in time order; a
+                        // value that reads as a number (such as "10.5") stays a number.
+                        if (!double.TryParse(value, out number) && System.DateTime.TryParse(value, out dt))
                         {
                             value = dt.Ticks.ToString();
                         }
