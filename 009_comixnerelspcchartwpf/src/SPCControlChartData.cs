@@ -36,6 +36,7 @@ namespace com.ixnerel.spcchartwpf
         internal int numRecordsPerChart = 20;
         internal int sampleSubgroupSize = 1;
         internal double sampleSubgroupSize_VSS = 1;
+        internal int chartSubgroupSize = 1;
         internal double timeIncrementMinutes = 1.0;
         internal int currentNumberRecords;
         internal int numControlCharts = 2;
@@ -130,11 +131,6 @@ namespace com.ixnerel.spcchartwpf
 
         #region Events
         /// <summary>
-        /// Raised by AddNewSampleRecord for each control limit that the new sample violates.
-        /// </summary>
-        public event SPCControlLimitAlarmEventDelegate ControlLimitAlarmEvent;
-
-        /// <summary>
         /// Raised when the user clicks a table column whose sample is in alarm (ColumnAlarmToolTip).
         /// </summary>
         public event SPCControlLimitAlarmEventDelegate ColumnAlarmToolTipEvent;
@@ -156,6 +152,7 @@ namespace com.ixnerel.spcchartwpf
             numRecordsPerChart = numdatapointsinview;
             sampleSubgroupSize = numsamplespersubgroup;
             sampleSubgroupSize_VSS = numsamplespersubgroup;
+            chartSubgroupSize = numsamplespersubgroup;
             timeIncrementMinutes = timeincrementminutes;
             InitHeaderStrings();
             InitSampledValues();
@@ -299,9 +296,12 @@ namespace com.ixnerel.spcchartwpf
                 SPCCalculatedValueRecord src = (SPCCalculatedValueRecord)calculatedValues[calcindex];
                 string target = SPCChartStrings.GetString(SPCChartStrings.SPCStringEnum.defaultTarget);
                 AddDefaultControlLimit(SPCControlLimitRecord.SPC_NOTA_LIMIT, target, target, src);
+                // The cumulative sum chart's lower limit (-h) tests C-, its upper limit C+.
+                bool cminus = chart == 0 && spcChartType == (int)ChartTypes.CUSUM;
                 AddDefaultControlLimit(SPCControlLimitRecord.SPC_LOWERTHAN_LIMIT,
                     SPCChartStrings.GetString(SPCChartStrings.SPCStringEnum.defaultLowControlLimit),
-                    SPCChartStrings.GetString(SPCChartStrings.SPCStringEnum.defaultLowAlarmMessage), src);
+                    SPCChartStrings.GetString(SPCChartStrings.SPCStringEnum.defaultLowAlarmMessage),
+                    cminus ? (SPCCalculatedValueRecord)calculatedValues[1] : src);
                 AddDefaultControlLimit(SPCControlLimitRecord.SPC_GREATERTHAN_LIMIT,
                     SPCChartStrings.GetString(SPCChartStrings.SPCStringEnum.defaultUpperControlLimit),
                     SPCChartStrings.GetString(SPCChartStrings.SPCStringEnum.defaultHighAlarmMessage), src);
@@ -357,6 +357,9 @@ namespace com.ixnerel.spcchartwpf
             batchNumberValues[index] = batchnumber;
             axisUserDefinedStrings[index] = batchnumber.ToString();
             int subgroupsize = IsAttributeChart() ? (int)sampleSubgroupSize_VSS : samples.Length;
+            // A size set for this sample is its own: the next sample has the chart's size unless
+            // it is given one.
+            sampleSubgroupSize_VSS = chartSubgroupSize;
             numberSamplesPerSubgroup[index] = subgroupsize;
 
             // A category without a value gets double.MaxValue, which marks it as not sampled.
@@ -411,8 +414,6 @@ namespace com.ixnerel.spcchartwpf
                     alarms[index] = i;
                 if (autoLogAlarmsAsNotes)
                     AddAlarmToNotes(index, timestamp, limit);
-                if (ControlLimitAlarmEvent != null)
-                    ControlLimitAlarmEvent(this, new SPCControlLimitAlarmArgs(limit.calculatedValueSrc, limit, index));
             }
         }
 
@@ -1013,7 +1014,8 @@ namespace com.ixnerel.spcchartwpf
 
         /// <summary>
         /// Subgroup size of the sample being added (units inspected, for attribute charts) or of
-        /// the sample whose variable size limits are being worked out.
+        /// the sample whose variable size limits are being worked out. Each sample added sets it
+        /// back to the subgroup size the chart was made with.
         /// </summary>
         public int SampleSubgroupSize_VSS
         {
