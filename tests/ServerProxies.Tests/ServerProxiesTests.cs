@@ -1,9 +1,10 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
-using System.Xml;
+using ADODB;
 using NordaLix.Server.Proxies;
 using Xunit;
 
@@ -55,51 +56,31 @@ namespace ServerProxies.Tests
         }
 
         [Fact]
-        public void DataSetBecomesAdoRowsetXml()
+        public void DataSetBecomesRecordsetWithAdoTypesAndFractionalDecimalsAsDouble()
         {
             DataTable table = new DataTable("t");
             table.Columns.Add("Id", typeof(int));
-            table.Columns.Add("Name", typeof(string));
             table.Columns.Add("Qty", typeof(decimal));
-            table.Columns.Add("At", typeof(DateTime));
-            table.Columns.Add("Done", typeof(bool));
-            table.Rows.Add(1, "first", 2.5m, new DateTime(2012, 3, 4, 5, 6, 7), true);
-            table.Rows.Add(2, DBNull.Value, 3m, new DateTime(2012, 3, 5), false);
+            table.Columns.Add("Whole", typeof(decimal));
+            table.Rows.Add(1, 2.5m, 2m);
+            table.Rows.Add(2, 3m, DBNull.Value);
             DataSet ds = new DataSet();
             ds.Tables.Add(table);
 
             // The public calls fetch the DataSet from the server first, so the conversion is
-            // reached through its two private steps.
-            Type proxy = typeof(LegacyDirectorProxy);
-            BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static;
-            object rs = proxy.GetMethod("ConvertToRecordset", flags).Invoke(null, new object[] { ds });
-            string xml = (string)proxy.GetMethod("RecordsetToXml", flags).Invoke(null, new[] { rs });
+            // reached through its private step.
+            Recordset rs = (Recordset)typeof(LegacyDirectorProxy).GetMethod("ConvertToRecordset", BindingFlags.NonPublic | BindingFlags.Static)
+                .Invoke(null, new object[] { ds });
 
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(xml);
-            XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
-            ns.AddNamespace("s", "uuid:BDC6E3F0-6DA3-11d1-A2A3-00AA00C14882");
-            ns.AddNamespace("dt", "uuid:C2F41010-65B3-11d1-A29F-00AA00C14882");
-            ns.AddNamespace("rs", "urn:schemas-microsoft-com:rowset");
-            ns.AddNamespace("z", "#RowsetSchema");
-            string types = "";
-            foreach (XmlElement column in doc.SelectNodes("//s:AttributeType", ns))
-            {
-                types += column.GetAttribute("name") + ":" + column.SelectSingleNode("s:datatype/@dt:type", ns).Value + " ";
-            }
-            Assert.Equal("id:int name:string qty:float at:dateTime done:boolean ", types);
-
-            XmlNodeList rows = doc.SelectNodes("/xml/rs:data/z:row", ns);
-            Assert.Equal(2, rows.Count);
-            Assert.Equal("1|first|2.5|2012-03-04T05:06:07|True", Row((XmlElement)rows[0]));
-            Assert.Equal("2||3|2012-03-05T00:00:00|False", Row((XmlElement)rows[1]));
-            Assert.False(((XmlElement)rows[1]).HasAttribute("name"));
+            Assert.Equal(new[] { "adInteger", "adDouble", "adDecimal" },
+                         new[] { "id", "qty", "whole" }.Select(name => FieldType(rs.Fields[name]).ToString()));
+            Assert.Equal(2, rs.RecordCount);
+            Assert.Equal(new object[] { 1, 2.5m, 2m }, new object[] { rs.Fields["id"].Value, rs.Fields["qty"].Value, rs.Fields["whole"].Value });
         }
 
-        private static string Row(XmlElement row)
+        private static DataTypeEnum FieldType(Field field)
         {
-            return string.Join("|", row.GetAttribute("id"), row.GetAttribute("name"), row.GetAttribute("qty"),
-                row.GetAttribute("at"), row.GetAttribute("done"));
+            return (DataTypeEnum)field.GetType().GetProperty("Type", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(field);
         }
     }
 }

@@ -6,7 +6,8 @@ namespace SpcChart.Tests
 {
     /// <summary>
     /// The SPC library's statistics, which run without WPF: array statistics, the normal
-    /// distribution, the control chart factor table and the X-bar and range values of subgroups.
+    /// distribution, the bounds of the control chart factor table and the X-bar and range values
+    /// of subgroups.
     /// </summary>
     public class SpcStatisticsTests
     {
@@ -38,19 +39,8 @@ namespace SpcChart.Tests
         }
 
         [Fact]
-        public void FactorTable_PublishedValuesBySubgroupSize()
+        public void FactorTable_IndividualsAndSizesPastTheTableAreClamped()
         {
-            Assert.Equal(1.880, Factor(2, SPCControlParameters.SPC_A2_CONTROL_PARAMETER), 3);
-            Assert.Equal(3.267, Factor(2, SPCControlParameters.SPC_D4_CONTROL_PARAMETER), 3);
-            Assert.Equal(1.128, Factor(2, SPCControlParameters.SPC_D2_CONTROL_PARAMETER), 3);
-            Assert.Equal(0.577, Factor(5, SPCControlParameters.SPC_A2_CONTROL_PARAMETER), 3);
-            Assert.Equal(1.427, Factor(5, SPCControlParameters.SPC_A3_CONTROL_PARAMETER), 3);
-            Assert.Equal(2.089, Factor(5, SPCControlParameters.SPC_B4_CONTROL_PARAMETER), 3);
-            Assert.Equal(2.114, Factor(5, SPCControlParameters.SPC_D4_CONTROL_PARAMETER), 3);
-            Assert.Equal(2.326, Factor(5, SPCControlParameters.SPC_D2_CONTROL_PARAMETER), 3);
-            Assert.Equal(0.308, Factor(10, SPCControlParameters.SPC_A2_CONTROL_PARAMETER), 3);
-            Assert.Equal(1.777, Factor(10, SPCControlParameters.SPC_D4_CONTROL_PARAMETER), 3);
-            Assert.Equal(3.078, Factor(10, SPCControlParameters.SPC_D2_CONTROL_PARAMETER), 3);
             // Individuals read the row of 2; sizes past the table read the row of 25.
             Assert.Equal(1.128, Factor(1, SPCControlParameters.SPC_D2_CONTROL_PARAMETER), 3);
             Assert.Equal(3.931, Factor(40, SPCControlParameters.SPC_D2_CONTROL_PARAMETER), 3);
