@@ -11,13 +11,17 @@
 // MesServer.exe.config; QualitySvc (QualityService.cs) is BasicHttp. data.xml is a DataSet XML
 // file whose tables are loaded at start.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
 using System.Threading;
 using NordaLix.Server.Contracts;
 
@@ -57,12 +61,58 @@ namespace MesServer
         {
             ServiceHost host = new ServiceHost(service);
             host.AddServiceEndpoint(contract, binding, address);
-            host.Open();
+            Open(host);
 
             ServiceHost mex = new ServiceHost(new MetadataAnswer(host.Description.Endpoints[0]));
-            mex.AddServiceEndpoint(typeof(System.ServiceModel.Description.IMetadataExchange),
-                                   System.ServiceModel.Description.MetadataExchangeBindings.CreateMexHttpBinding(), mexBase + "/mex");
-            mex.Open();
+            mex.AddServiceEndpoint(typeof(IMetadataExchange), MetadataExchangeBindings.CreateMexHttpBinding(), mexBase + "/mex");
+            Open(mex);
+        }
+
+        /// <summary>
+        /// Opens a host that takes any number of sessions and calls: Mono's default limit of ten
+        /// sessions would refuse new clients while sessions that clients dropped without a close
+        /// wait out their receive timeout.
+        /// </summary>
+        private static void Open(ServiceHost host)
+        {
+            host.Description.Behaviors.Remove<ServiceThrottlingBehavior>();
+            host.Description.Behaviors.Add(new ServiceThrottlingBehavior
+            {
+                MaxConcurrentSessions = int.MaxValue,
+                MaxConcurrentCalls = int.MaxValue,
+                MaxConcurrentInstances = int.MaxValue
+            });
+            host.Open();
+            foreach (ChannelDispatcher dispatcher in host.ChannelDispatchers)
+            {
+                if (Type.GetType("Mono.Runtime") != null && dispatcher.Listener.Uri.Scheme == "net.tcp")
+                {
+                    MendTcpListener(dispatcher.Listener);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Mends two races in Mono's net.tcp listener that lose a new connection, so that its
+        /// client waits until it gives up. The listener compares each new connection with the
+        /// channels it has accepted before, and a channel that is closing just then makes that
+        /// comparison throw: here a channel leaves that list as soon as it starts to close, or
+        /// faults. And a connection that arrives after the listener found none queued, but before
+        /// it hung up its wait handle, wakes nobody: here a handle is set as it is hung up if a
+        /// connection is already queued.
+        /// </summary>
+        private static void MendTcpListener(object listener)
+        {
+            const BindingFlags Fields = BindingFlags.NonPublic | BindingFlags.Instance;
+            FieldInfo accepted;
+            while ((accepted = listener.GetType().GetField("accepted_channels", Fields)) == null)
+            {
+                listener = listener.GetType().GetField("inner_listener", Fields).GetValue(listener);
+            }
+            Type channel = accepted.FieldType.GetGenericArguments()[0];
+            accepted.SetValue(listener, Activator.CreateInstance(typeof(OpenChannels<>).MakeGenericType(channel)));
+            ICollection clients = (ICollection)listener.GetType().GetField("accepted_clients", Fields).GetValue(listener);
+            listener.GetType().GetField("accept_handles", Fields).SetValue(listener, new AcceptHandles(clients));
         }
 
         /// <summary>
@@ -90,6 +140,44 @@ namespace MesServer
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             return "net.tcp://127.0.0.1:" + port + "/NordaLix.Server.Host/" + service;
+        }
+    }
+
+    /// <summary>
+    /// The wait handles of Mono's net.tcp listener (see Program.MendTcpListener): a handle is set
+    /// as it is added if a connection is already queued.
+    /// </summary>
+    public class AcceptHandles : SynchronizedCollection<ManualResetEvent>
+    {
+        private readonly ICollection clients;
+
+        public AcceptHandles(ICollection clients)
+        {
+            this.clients = clients;
+        }
+
+        protected override void InsertItem(int index, ManualResetEvent item)
+        {
+            base.InsertItem(index, item);
+            if (clients.Count > 0)
+            {
+                item.Set();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The channels that Mono's net.tcp listener has accepted (see Program.MendTcpListener):
+    /// a channel leaves as soon as it starts to close, or faults.
+    /// </summary>
+    public class OpenChannels<T> : SynchronizedCollection<T>
+    {
+        protected override void InsertItem(int index, T item)
+        {
+            base.InsertItem(index, item);
+            EventHandler leave = (sender, e) => Remove(item);
+            ((ICommunicationObject)item).Closing += leave;
+            ((ICommunicationObject)item).Faulted += leave;
         }
     }
 

@@ -42,7 +42,8 @@ namespace MesServer
         private readonly Dictionary<string, List<Action>> _transactions = new Dictionary<string, List<Action>>();
 
         /// <summary>
-        /// The undo log of the client whose command is running, while it has a transaction open.
+        /// The undo log of the command that is running; a transaction open for its client takes
+        /// the log over when the command succeeds.
         /// </summary>
         private List<Action> _undo;
 
@@ -86,80 +87,49 @@ namespace MesServer
         #region Commands
 
         /// <summary>
-        /// Runs an exec command: add, update, updatespecific (which adds the row when its key is
-        /// not there), delete and deleteall change the object's table; any other command is kept
-        /// as a row of "&lt;object&gt;.&lt;cmd&gt;". The reply holds result 0, the identity an add
-        /// generated and last_edit_at (ISO-8601), or result -1 with the error.
+        /// Runs an exec command, or each request of a batch (msgtype execbatch) in order, as one:
+        /// a request that fails undoes the batch's earlier ones. The reply holds result 0, the
+        /// identities generated and last_edit_at (ISO-8601), or result -1 with the error.
         /// </summary>
         public string Exec(string xml, string clientId, CultureInfo culture)
         {
             lock (_data)
             {
-                _transactions.TryGetValue(clientId, out _undo);
+                List<Action> transaction;
+                _transactions.TryGetValue(clientId, out transaction);
+                _undo = new List<Action>();
                 try
                 {
                     Request request = new Request(xml);
                     DateTime now = DateTime.Now;
                     now = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
                     XMLResultBuilder reply = new XMLResultBuilder(0);
-                    DataTable table = _data.Tables[request.Object];
-                    DataRow row;
-                    switch (request.Cmd)
+                    if (request.MsgType == "execbatch")
                     {
-                        case "add":
-                            row = NewRow(Keyed(table, request.Object), request, culture, now);
-                            string id;
-                            if (_generated.TryGetValue(table.TableName, out id))
-                            {
-                                row[id] = NextId(table, id);
-                                reply.AddResult("identity", row[id].ToString());
-                            }
-                            Add(row);
-                            break;
-                        case "update":
-                        case "updatespecific":
-                            row = Find(Keyed(table, request.Object), request, culture);
-                            if (row != null)
-                            {
-                                Columns(table, request);
-                                Change(row, r => Fill(r, request, culture, now));
-                            }
-                            else if (request.Cmd == "updatespecific")
-                            {
-                                Add(NewRow(table, request, culture, now));
-                            }
-                            else
-                            {
-                                throw new CommandException(2, "No " + request.Object + " row has the key sent");
-                            }
-                            break;
-                        case "delete":
-                            row = Find(Keyed(table, request.Object), request, culture);
-                            if (row == null)
-                            {
-                                throw new CommandException(2, "No " + request.Object + " row has the key sent");
-                            }
-                            Remove(row);
-                            break;
-                        case "deleteall":
-                            if (table != null)
-                            {
-                                foreach (DataRow match in table.Select().Where(r => Matches(r, request.Params, culture)))
-                                {
-                                    Remove(match);
-                                }
-                            }
-                            break;
-                        default:
-                            string name = request.Object + "." + request.Cmd;
-                            Add(NewRow(_data.Tables[name] ?? _data.Tables.Add(name), request, culture, now));
-                            break;
+                        foreach (XmlElement each in request.Root.SelectNodes("request"))
+                        {
+                            Run(new Request(each), culture, now, reply);
+                        }
+                    }
+                    else
+                    {
+                        Run(request, culture, now, reply);
                     }
                     reply.AddResult(LastEditAt, now.ToString("s", CultureInfo.InvariantCulture));
+                    if (transaction != null)
+                    {
+                        transaction.AddRange(_undo);
+                    }
                     return reply.Xml;
                 }
                 catch (Exception e)
                 {
+                    List<Action> undo = _undo;
+                    _undo = null;
+                    for (int i = undo.Count - 1; i >= 0; i--)
+                    {
+                        undo[i]();
+                    }
                     int number = e is CommandException ? ((CommandException)e).Number : 4;
                     return new XMLResultBuilder(-1, e.Message, number, "MesServer").Xml;
                 }
@@ -171,21 +141,106 @@ namespace MesServer
         }
 
         /// <summary>
+        /// Runs one request: add, update, updatespecific (which adds the row when its key is not
+        /// there), delete and deleteall change the object's table; any other command is kept as a
+        /// row of "&lt;object&gt;.&lt;cmd&gt;". An add, or another command that sends no key of an
+        /// object whose key the server generates, gets a new id as its identity.
+        /// </summary>
+        private void Run(Request request, CultureInfo culture, DateTime now, XMLResultBuilder reply)
+        {
+            DataTable table = _data.Tables[request.Object];
+            DataRow row;
+            string id;
+            switch (request.Cmd)
+            {
+                case "add":
+                    row = NewRow(Keyed(table, request.Object), request, culture, now);
+                    if (_generated.TryGetValue(table.TableName, out id))
+                    {
+                        row[id] = NextId(request.Object, id);
+                        reply.AddResult("identity", row[id].ToString());
+                    }
+                    Add(row);
+                    break;
+                case "update":
+                case "updatespecific":
+                    row = Find(Keyed(table, request.Object), request, culture);
+                    if (row != null)
+                    {
+                        Columns(table, request);
+                        Change(row, r => Fill(r, request, culture, now));
+                    }
+                    else if (request.Cmd == "updatespecific")
+                    {
+                        Add(NewRow(table, request, culture, now));
+                    }
+                    else
+                    {
+                        throw new CommandException(2, "No " + request.Object + " row has the key sent");
+                    }
+                    break;
+                case "delete":
+                    row = Find(Keyed(table, request.Object), request, culture);
+                    if (row == null)
+                    {
+                        throw new CommandException(2, "No " + request.Object + " row has the key sent");
+                    }
+                    Remove(row);
+                    break;
+                case "deleteall":
+                    if (table != null)
+                    {
+                        foreach (DataRow match in table.Select().Where(r => Matches(r, request.Params, culture)))
+                        {
+                            Remove(match);
+                        }
+                    }
+                    break;
+                default:
+                    string name = request.Object + "." + request.Cmd;
+                    row = NewRow(_data.Tables[name] ?? _data.Tables.Add(name), request, culture, now);
+                    if (_generated.TryGetValue(request.Object, out id) && !request.Params.ContainsKey(id))
+                    {
+                        if (!row.Table.Columns.Contains(id))
+                        {
+                            row.Table.Columns.Add(id, typeof(int));
+                        }
+                        row[id] = NextId(request.Object, id);
+                        reply.AddResult("identity", row[id].ToString());
+                    }
+                    Add(row);
+                    break;
+            }
+        }
+
+        /// <summary>
         /// A getall or getbykey read returns the object's rows, a getspec read the rows of
-        /// "&lt;object&gt;.&lt;cmd&gt;", that match the filters sent.
+        /// "&lt;object&gt;.&lt;cmd&gt;", that match the filters sent; a last_created_at_utc filter
+        /// keeps the rows whose created_at_utc is later. A getbysql read answers its SQL.
         /// </summary>
         public DataSet Read(string xml, CultureInfo culture)
         {
             Request request = new Request(xml);
+            if (request.MsgType == "getbysql")
+            {
+                return Sql(xml);
+            }
             string name = request.MsgType == "getspec" ? request.Object + "." + request.Cmd : request.Object;
-            return InSet(Select(name, r => Matches(r, request.Params, culture)));
+            string after;
+            request.Params.TryGetValue("last_created_at_utc", out after);
+            return InSet(Select(name, r => Matches(r, request.Params, culture) && (after == null || CreatedAfter(r, Convert.ToDateTime(after, culture), culture))));
         }
 
         /// <summary>
-        /// Answers SELECT * FROM table [WHERE ...] [ORDER BY ...] through DataTable.Select.
+        /// Answers SELECT * FROM table [WHERE ...] [ORDER BY ...] through DataTable.Select; given a
+        /// request XML, the SQL of its sql element.
         /// </summary>
         public DataSet Sql(string sql)
         {
+            if (sql.TrimStart().StartsWith("<"))
+            {
+                sql = new Request(sql).Params["sql"];
+            }
             Match match = SelectSql.Match(sql);
             if (!match.Success)
             {
@@ -232,6 +287,16 @@ namespace MesServer
                 }
             }
             return true;
+        }
+
+        /// <summary>
+        /// True when the row was created after the time given: its created_at_utc is later. A
+        /// table without that column does not bound its rows by time.
+        /// </summary>
+        private static bool CreatedAfter(DataRow row, DateTime time, CultureInfo culture)
+        {
+            return !row.Table.Columns.Contains("created_at_utc")
+                || (!(row["created_at_utc"] is DBNull) && Convert.ToDateTime(row["created_at_utc"], culture) > time);
         }
 
         /// <summary>
@@ -415,14 +480,23 @@ namespace MesServer
             return column.DataType == typeof(string) ? text : Convert.ChangeType(text, column.DataType, culture);
         }
 
-        private static int NextId(DataTable table, string column)
+        /// <summary>
+        /// One more than the highest id in the object's table and in its tables "&lt;object&gt;.&lt;cmd&gt;".
+        /// </summary>
+        private int NextId(string objectName, string column)
         {
             int next = 1;
-            foreach (DataRow row in table.Rows)
+            foreach (DataTable table in _data.Tables)
             {
-                if (!(row[column] is DBNull))
+                if ((table.TableName == objectName || table.TableName.StartsWith(objectName + ".")) && table.Columns.Contains(column))
                 {
-                    next = Math.Max(next, Convert.ToInt32(row[column], CultureInfo.InvariantCulture) + 1);
+                    foreach (DataRow row in table.Rows)
+                    {
+                        if (!(row[column] is DBNull))
+                        {
+                            next = Math.Max(next, Convert.ToInt32(row[column], CultureInfo.InvariantCulture) + 1);
+                        }
+                    }
                 }
             }
             return next;
@@ -458,16 +532,19 @@ namespace MesServer
         {
             private static readonly string[] NotParams = { "object", "msgtype", "cmd", "validate", "session_id", "filter" };
 
+            public readonly XmlElement Root;
             public readonly string Object;
             public readonly string MsgType;
             public readonly string Cmd;
             public readonly Dictionary<string, string> Params = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
-            public Request(string xml)
+            public Request(string xml) : this(Load(xml))
             {
-                XmlDocument doc = new XmlDocument();
-                doc.LoadXml(xml);
-                XmlElement root = doc.DocumentElement;
+            }
+
+            public Request(XmlElement root)
+            {
+                Root = root;
                 Object = Text(root, "object");
                 MsgType = Text(root, "msgtype");
                 Cmd = Text(root, "cmd");
@@ -479,6 +556,13 @@ namespace MesServer
                         Params[param.Name.ToLowerInvariant()] = param.InnerText;
                     }
                 }
+            }
+
+            private static XmlElement Load(string xml)
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml(xml);
+                return doc.DocumentElement;
             }
 
             private static string Text(XmlElement root, string name)

@@ -32,10 +32,22 @@ namespace MiddlewareAccess.Tests
             Assert.True(second > first);
             Assert.InRange(lastEditAt, DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
 
+            // A batch runs each of its requests; one that fails undoes the others.
+            XMLBatchExecBuilder batch = new XMLBatchExecBuilder(1);
+            batch.AddRequest("characteristic", StdWriteCommands.Add);
+            batch.AddParam("char_name", name);
+            batch.AddRequest("characteristic", StdWriteCommands.Add);
+            batch.AddParam("char_name", name);
+            access.SendXMLCmd(batch.Xml);
+            batch.AddRequest("characteristic", StdWriteCommands.Update);
+            batch.AddParam("char_id", int.MaxValue);
+            Assert.Throws<MiddlewareException>(() => access.SendXMLCmd(batch.Xml));
+
             XMLReadBuilder read = new XMLReadBuilder("characteristic", "getall");
             read.AddFilter("char_name", name);
             DataTable rows = access.GetDS(read.Xml).Tables[0];
-            Assert.Equal(new[] { first, second }, rows.Rows.Cast<DataRow>().Select(r => (int)r["char_id"]).OrderBy(i => i));
+            Assert.Equal(new[] { first, second, second + 1, second + 2 }, rows.Rows.Cast<DataRow>().Select(r => (int)r["char_id"]).OrderBy(i => i));
+            Assert.Equal(4, access.GetDS(BySql("select * from characteristic where char_name = '" + name + "'")).Tables[0].Rows.Count);
         }
 
         [Fact]
@@ -108,15 +120,27 @@ namespace MiddlewareAccess.Tests
             XMLReadBuilder read = new XMLReadBuilder("sample_freq", "getall");
             read.AddFilter("freq_type", type);
             XmlDocument rowset = new XmlDocument();
+            XmlDocument bySql = new XmlDocument();
             using (LegacyDirectorProxy director = new LegacyDirectorProxy())
             {
                 rowset.LoadXml(director.GetRSasXML(read.Xml));
+                bySql.LoadXml(director.GenericXMLRequest(BySql("select * from sample_freq where freq_type = '" + type + "' order by freq_id")));
             }
 
-            XmlNamespaceManager ns = new XmlNamespaceManager(rowset.NameTable);
-            ns.AddNamespace("z", "#RowsetSchema");
-            Assert.Equal(new[] { "hourly", "daily" },
-                         rowset.SelectNodes("//z:row", ns).Cast<XmlElement>().Select(r => r.GetAttribute("freq_name")));
+            foreach (XmlDocument doc in new[] { rowset, bySql })
+            {
+                XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+                ns.AddNamespace("z", "#RowsetSchema");
+                Assert.Equal(new[] { "hourly", "daily" },
+                             doc.SelectNodes("//z:row", ns).Cast<XmlElement>().Select(r => r.GetAttribute("freq_name")));
+            }
+        }
+
+        private static string BySql(string sql)
+        {
+            XMLSPBuilder request = new XMLSPBuilder(SPMessageTypes.GetBySQL, 1);
+            request.AddSQL(sql);
+            return request.Xml;
         }
 
         private static string AddCharacteristic(string name)

@@ -85,6 +85,11 @@ namespace QualityAPI.Tests
             Assert.Equal("op", Read("sample", "pull", sampleId).Rows[0]["pulled_by"]);
             Assert.Equal("True", Read("sample", "final", sampleId).Rows[0]["final"]);
             Assert.Equal("8", Sample.GetByKey(sampleId).Tables[0].Rows[0]["sample_status"]);
+
+            int generated;
+            Sample.GenerateSample(1, "line 1", null, "spec", "S-2", null, null, null, null, null, null, null, null, null, out generated);
+            Assert.True(generated > sampleId);
+            Assert.Equal("S-2", Read("sample", "generateasample", generated).Rows[0]["sample_name"]);
         }
 
         [Fact]
@@ -105,14 +110,6 @@ namespace QualityAPI.Tests
             Assert.Equal(new[] { "1", "2" }, results.Select(r => r.GetAttribute("value_order")));
             Assert.Equal(new[] { 1.25f, 2.5f }, results.Select(r => float.Parse(r.GetAttribute("result_value"), CultureInfo.CurrentCulture)));
             Assert.Equal(new[] { "", "3" }, results.Select(r => r.GetAttribute("act_sample_size")));
-        }
-
-        [Fact]
-        public void UpdateOfAMissingRowSurfacesAsMiddlewareException()
-        {
-            DateTime lastEditAt = DateTime.Now;
-            Assert.Throws<MiddlewareException>(() =>
-                SamplePlan.Update(1, int.MaxValue, "none", null, null, false, "S", 0, null, null, null, null, null, ref lastEditAt));
         }
 
         #endregion

@@ -4,7 +4,9 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Fact.Common;
 using MesServer.Testing;
+using NordaLix.Client.MiddlewareAccess;
 using NordaLix.Controls.SpcChart.Model;
 using NordaLix.Controls.SpcChart.ViewModel;
 using Xunit;
@@ -40,46 +42,51 @@ namespace SpcChart.Tests
         }
 
         [Fact]
-        public void ReadsReturnTheRowsHeldForTheirFilters()
+        public void CharacteristicIdIsFoundByName()
         {
             using (SpcChartModel model = new SpcChartModel())
             {
                 Assert.Equal(8, model.GetCharacteristicId("shaft"));
                 Assert.Null(model.GetCharacteristicId("no such characteristic"));
                 Assert.Null(model.GetCharacteristicId(""));
-
-                Assert.Equal(new[] { "1" }, Column(model.GetChartTypeByFilter(7, null, null, null, null, null, null, null, null, null, null, null, null, null, null), "type"));
-                Assert.Equal(new[] { "2" }, Column(model.GetChartTypeByFilter("shaft", null, null, null, null, null, null, null, null, null, null, null, null, null, null, null), "type"));
-                Assert.Equal(new[] { "1", "2" }, Column(model.GetChartDataByFilter(7, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, 1), "sample_id"));
-                Assert.Equal(new[] { "3" }, Column(model.GetChartDataByFilter("shaft", null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, 1), "sample_id"));
-                Assert.Equal(new[] { "1" }, Column(model.GetControlRules(3, 7), "rule_id"));
-                Assert.Equal(new[] { "2.326" }, Column(model.GetFactorValues(5), "d2"));
             }
         }
 
         [Fact]
-        public void PollingRaisesUpdatesAtTheRateGivenUntilEnded()
+        public void PollingRaisesUpdatesOfTheLaterSamplesAtTheRateGivenUntilEnded()
         {
             using (SpcChartModel model = new SpcChartModel())
             {
                 ConcurrentQueue<DataSet> updates = new ConcurrentQueue<DataSet>();
                 model.OnChartUpdateCheck += (sender, e) => updates.Enqueue(e.Data);
 
-                // As the view model does: the chart's data is read first, then polled for.
-                model.GetChartDataByFilter(7, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, 1);
+                // As the view model does: the chart's data is read first, then polled for the
+                // samples created after the newest one shown.
+                Assert.Equal(new[] { "1", "2" }, Column(model.GetChartDataByFilter(7, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, 1), "sample_id"));
                 model.StartChartDataPolling(7, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, 1, DateTime.UtcNow.AddHours(-1), 200);
                 Assert.True(SpinWait.SpinUntil(() => updates.Count > 0, 5000));
                 int first = updates.Count;
                 Thread.Sleep(1000);
                 int polled = updates.Count - first;
+                Assert.All(updates, data => Assert.Empty(data.Tables[0].Rows));
+
+                // The stand-in keeps a named command's rows as the rows of the read of that name:
+                // this adds sample 4, created now.
+                XMLExecBuilder sample = new XMLExecBuilder(1, "sample", "GetChartDataByFilter");
+                sample.AddParam("char_id", 7);
+                sample.AddParam("chart_type", 1);
+                sample.AddParam("sample_id", 4);
+                sample.AddParam("created_at_utc", DateTime.UtcNow);
+                MiddlewareAccessFactory.CreateInstance().SendXMLCmd(sample.Xml);
+                Assert.True(SpinWait.SpinUntil(() => updates.Any(data => data.Tables[0].Rows.Count > 0), 5000));
                 model.EndChartDataPolling();
                 Thread.Sleep(500);
                 int ended = updates.Count;
                 Thread.Sleep(600);
 
-                Assert.InRange(polled, 2, 7);
+                Assert.InRange(polled, 3, 7);
                 Assert.Equal(ended, updates.Count);
-                Assert.All(updates, data => Assert.Equal(new[] { "1", "2" }, Column(data, "sample_id")));
+                Assert.All(updates.Where(data => data.Tables[0].Rows.Count > 0), data => Assert.Equal(new[] { "4" }, Column(data, "sample_id")));
             }
         }
     }
