@@ -95,11 +95,11 @@ namespace MesServer
         /// <summary>
         /// Mends two races in Mono's net.tcp listener that lose a new connection, so that its
         /// client waits until it gives up. The listener compares each new connection with the
-        /// channels it has accepted before, and a channel that is closing just then makes that
-        /// comparison throw: here a channel leaves that list as soon as it starts to close, or
-        /// faults. And a connection that arrives after the listener found none queued, but before
-        /// it hung up its wait handle, wakes nobody: here a handle is set as it is hung up if a
-        /// connection is already queued.
+        /// channels it has accepted before, and a channel that is closing or aborting just then
+        /// makes that comparison throw: here it keeps no channels, which it needs for nothing else.
+        /// And a connection that arrives after the listener found none queued, but before it hung
+        /// up its wait handle, wakes nobody: here a handle is set as it is hung up if a connection
+        /// is already queued.
         /// </summary>
         private static void MendTcpListener(object listener)
         {
@@ -110,7 +110,7 @@ namespace MesServer
                 listener = listener.GetType().GetField("inner_listener", Fields).GetValue(listener);
             }
             Type channel = accepted.FieldType.GetGenericArguments()[0];
-            accepted.SetValue(listener, Activator.CreateInstance(typeof(OpenChannels<>).MakeGenericType(channel)));
+            accepted.SetValue(listener, Activator.CreateInstance(typeof(NoChannels<>).MakeGenericType(channel)));
             ICollection clients = (ICollection)listener.GetType().GetField("accepted_clients", Fields).GetValue(listener);
             listener.GetType().GetField("accept_handles", Fields).SetValue(listener, new AcceptHandles(clients));
         }
@@ -167,17 +167,13 @@ namespace MesServer
     }
 
     /// <summary>
-    /// The channels that Mono's net.tcp listener has accepted (see Program.MendTcpListener):
-    /// a channel leaves as soon as it starts to close, or faults.
+    /// The channels that Mono's net.tcp listener has accepted (see Program.MendTcpListener): it
+    /// keeps none.
     /// </summary>
-    public class OpenChannels<T> : SynchronizedCollection<T>
+    public class NoChannels<T> : SynchronizedCollection<T>
     {
         protected override void InsertItem(int index, T item)
         {
-            base.InsertItem(index, item);
-            EventHandler leave = (sender, e) => Remove(item);
-            ((ICommunicationObject)item).Closing += leave;
-            ((ICommunicationObject)item).Faulted += leave;
         }
     }
 
