@@ -223,12 +223,12 @@ namespace MesServer
             Request request = new Request(xml);
             if (request.MsgType == "getbysql")
             {
-                return Sql(xml);
+                return Sql(request.Params["sql"]);
             }
             string name = request.MsgType == "getspec" ? request.Object + "." + request.Cmd : request.Object;
-            string after;
-            request.Params.TryGetValue("last_created_at_utc", out after);
-            return InSet(Select(name, r => Matches(r, request.Params, culture) && (after == null || CreatedAfter(r, Convert.ToDateTime(after, culture), culture))));
+            string text;
+            DateTime? after = request.Params.TryGetValue("last_created_at_utc", out text) ? Convert.ToDateTime(text, culture) : (DateTime?)null;
+            return InSet(Select(name, r => Matches(r, request.Params, culture) && (after == null || CreatedAfter(r, after.Value, culture))));
         }
 
         /// <summary>
