@@ -18,7 +18,7 @@ namespace ButtonBar.Tests
 
         public string LoadButtons()
         {
-            return "<buttons><button><id>4</id><exec_level>2</exec_level><tooltip>Start</tooltip><user_data>job=1</user_data></button></buttons>";
+            return "<buttons><button><id>4</id><exec_level>2</exec_level><tooltip>Start</tooltip><user_data>job=1</user_data></button><button><id>27</id><exec_level>0</exec_level><tooltip>Open form</tooltip></button></buttons>";
         }
 
         private static T Find<T>(Control parent, string name) where T : Control
@@ -101,7 +101,7 @@ namespace ButtonBar.Tests
                     Edit(dialog, "IDUpDown", 7);
                     Edit(dialog, "TextTextBox", "Go");
                     Edit(dialog, "ExecutionLevelUpDown", 5);
-                    Place(dialog, 1, 0);
+                    Place(dialog, 2, 0);
                 });
                 Button button = (Button)bar.Controls[0];
                 Control spacer = bar.Controls[1];
@@ -132,6 +132,32 @@ namespace ButtonBar.Tests
             }
         }
 
+        /// <summary>
+        /// The form and type set on the open-form button stay when another palette entry is
+        /// chosen next, and that entry keeps the user data the host offers.
+        /// </summary>
+        [Fact]
+        public void PaletteClickAfterOpenFormButton_KeepsItsFormAndType()
+        {
+            using (Form host = new Form())
+            {
+                Bar bar = Configure(host, 2, dialog =>
+                {
+                    Place(dialog, 1, 0);
+                    Find<TextBox>(dialog, "txtForm").Text = "form";
+                    Find<ComboBox>(dialog, "cboFormType").SelectedIndex = 2;
+                    Place(dialog, 0, 0);
+                });
+                object userData = null;
+                bar.ButtonClicked += delegate(object sender, ButtonClickedArgs e) { userData = e.UserData; };
+
+                ((Button)bar.Controls[0]).PerformClick();
+                Assert.Equal("form|2", userData);
+                ((Button)bar.Controls[1]).PerformClick();
+                Assert.Equal("job=1", userData);
+            }
+        }
+
         [Fact]
         public void BarWithNoRegisteredButtons_RefusesWithTheDialogsMessage()
         {
@@ -155,7 +181,7 @@ namespace ButtonBar.Tests
                 {
                     for (int i = 0; i < 15; i++)
                         Place(dialog, 0, 0);
-                    Place(dialog, 1, 2);
+                    Place(dialog, 2, 2);
                     Find<Button>(dialog, "RightScrollButton").PerformClick();
                     Find<Button>(dialog, "RightScrollButton").PerformClick();
                     firstLeft = Find<Panel>(dialog, "ButtonPanel").Controls.Cast<Control>().Where(c => c.Visible).Min(c => c.Left);

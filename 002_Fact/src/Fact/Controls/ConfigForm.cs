@@ -2294,6 +2294,7 @@ namespace Fact.Controls
 
 
             SetupButtonPropertiesPage(butInf);
+            selectedButton = null;
             this.txtForm.Text = "";
             this.cboFormType.SelectedIndex = -1;
 
