@@ -1235,7 +1235,7 @@ namespace Fact.Controls
                     }
                     {
                         Button butt = new Button();
-                        ButtonInfo buttonInfo = new ButtonInfo(ControlTypes.SpacerType, controlId, ButtonBar.SPACER_ID, 0, tabPage.Controls.Count, 0, null, null, null, null, null);
+                        ButtonInfo buttonInfo = new ButtonInfo(ControlTypes.SpacerType, controlId, ButtonBar.SPACER_ID, -1, tabPage.Controls.Count, 0, null, null, null, null, null);
                         
                         butt.Tag = buttonInfo;
                         if (this.Docking == DockStyle.Bottom || this.Docking == DockStyle.Top)
