@@ -248,16 +248,18 @@ namespace NordaLix.Client.MiddlewareAccess
 
 			// Subscription ids stay in the shared static map until the process ends; nothing here
 			// removes them, so an unknown id simply means the notification is dropped.
-			if (!subscriptions.ContainsKey(subscriptionId))
+			lock (subscriptions)
 			{
-				// We've been notified of an event we are no longer subscribed to.
-				// Desktops start and shutdown all the time so it can happen.
-				return;
-			}
+				if (!subscriptions.ContainsKey(subscriptionId))
+				{
+					// We've been notified of an event we are no longer subscribed to.
+					// Desktops start and shutdown all the time so it can happen.
+					return;
+				}
 
-			// This lookup is not under the lock that guards Add, so it can race with a concurrent
-			// subscription.
-			subscriptions.TryGetValue(subscriptionId, out del);
+				// This lookup is under the same lock that guards Add.
+				subscriptions.TryGetValue(subscriptionId, out del);
+			}
 			if (del == null)
 			{
 				// Somehow we have a dud delegate.
