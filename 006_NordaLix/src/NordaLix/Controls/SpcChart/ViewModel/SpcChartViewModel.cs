@@ -478,11 +478,17 @@ namespace NordaLix.Controls.SpcChart.ViewModel
                     this.EntityNameFilter = null;
                     this.EntityIdFilter = null;
                     this.ItemIdFilter = null;
+                    this.ItemCategoryIdFilter = null;
+                    this.ItemCategoryNameFilter = null;
                     this.WorkOrderIdFilter = null;
                     this.OperationIdFilter = null;
                     this.ProcessIdFilter = null;
                     this.SegmentRequirementIdFilter = null;
                     this.SegmentResponseIdFilter = null;
+                    this.Spare1Filter = null;
+                    this.Spare2Filter = null;
+                    this.Spare3Filter = null;
+                    this.Spare4Filter = null;
                     this.StartTimeFilter = null;
                     this.EndTimeFilter = null;
                     this.NumberOfPointsFilter = null;
@@ -1354,6 +1360,7 @@ namespace NordaLix.Controls.SpcChart.ViewModel
 		private void ApplyControlRules()
 		{
 			bool enableDefaultControlRulesForPrimaryChart = false;
+			bool enableDefaultControlRulesForSecondaryChart = false;
 			if (_chartInformation.QmSpecificationId.HasValue)
 			{
 				DataSet controlRulesDataSet = _model.GetControlRules(_chartInformation.QmSpecificationId.Value, _characteristicId.Value);
@@ -1375,9 +1382,8 @@ namespace NordaLix.Controls.SpcChart.ViewModel
 				{
 					string secondaryColumnName = GetSecondaryRuleColumnName();
 					DataRow[] controlRules = controlRulesDataSet.Tables[0].Select(secondaryColumnName + "=1", "priority");
-					// This call replaces the flag from the primary call, so when both charts are
-					// shown, the secondary result decides whether defaults are disabled for both.
-					enableDefaultControlRulesForPrimaryChart = ApplyControlRulesToChart(controlRules, _control.ActivateControlRuleForSecondaryChart);
+					// The secondary chart keeps its own flag, separate from the primary one.
+					enableDefaultControlRulesForSecondaryChart = ApplyControlRulesToChart(controlRules, _control.ActivateControlRuleForSecondaryChart);
 					_control.SetControlRuleLimitText(_control.Rule0SecondaryUpperIndex, LanguageStrings.Translate("UCL<7318>"));
 					_control.SetControlRuleSymbolColor(_control.Rule0SecondaryUpperIndex, System.Windows.Media.Colors.Red);
 					_control.SetControlRuleLimitText(_control.Rule0SecondaryLowerIndex, LanguageStrings.Translate("LCL<7317>"));
@@ -1397,10 +1403,10 @@ namespace NordaLix.Controls.SpcChart.ViewModel
 			if (_chartInformation.CharacteristicType == CharacteristicType.Variable && 
 				ShowSecondaryChart == true)
 			{
-				if (enableDefaultControlRulesForPrimaryChart == false ||
+				if (enableDefaultControlRulesForSecondaryChart == false ||
 					_chartInformation.QmSpecificationId.HasValue == false)
 				{
-					// The enableDefaultControlRulesForPrimaryChart flag gets set by the rules above.
+					// The enableDefaultControlRulesForSecondaryChart flag gets set by the rules above.
 					// This prevents the default rules from flying in if there are user defined rules that get applied.
 					_control.DisableDefaultControlRulesForSecondaryChart();
 				}
