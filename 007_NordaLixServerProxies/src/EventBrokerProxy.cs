@@ -497,6 +497,8 @@ namespace NordaLix.Server.Proxies
                 if(isHistorical)
                 {
                     Channel.SubscribeToDataDeletion(subscriptionId, table, rowId, ClientId, culture, regionname, 1d);
+
+                    subscription.LastRetrievedRecordId = rowId;
                 }
                 else
                 {
