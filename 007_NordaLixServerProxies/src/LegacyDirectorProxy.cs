@@ -333,7 +333,7 @@ namespace NordaLix.Server.Proxies
                     {
                         foreach (DataRow row in source.Rows)
                         {
-                            if (row[inColumn] != DBNull.Value && (decimal)Convert.ToInt32(row[inColumn]) != (decimal)row[inColumn])
+                            if (row[inColumn] != DBNull.Value && decimal.Truncate(Convert.ToDecimal(row[inColumn])) != Convert.ToDecimal(row[inColumn]))
                             {
                                 colType = DataTypeEnum.adDouble;
                                 break;
@@ -350,7 +350,7 @@ namespace NordaLix.Server.Proxies
                         {
                             if (row[inColumn].GetType().ToString() != "System.DBNull")
                             {
-                                string cellValue = (string)row[inColumn];
+                                string cellValue = row[inColumn].ToString();
                                 if (cellValue.Length > colWidth)
                                 {
                                     colWidth = cellValue.Length;

@@ -62,8 +62,10 @@ namespace ServerProxies.Tests
             table.Columns.Add("Id", typeof(int));
             table.Columns.Add("Qty", typeof(decimal));
             table.Columns.Add("Whole", typeof(decimal));
-            table.Rows.Add(1, 2.5m, 2m);
-            table.Rows.Add(2, 3m, DBNull.Value);
+            table.Columns.Add("Key", typeof(Guid));
+            // A whole decimal past the range of int, and a column of a type read as text.
+            table.Rows.Add(1, 2.5m, 5000000000m, Guid.NewGuid());
+            table.Rows.Add(2, 3m, DBNull.Value, DBNull.Value);
             DataSet ds = new DataSet();
             ds.Tables.Add(table);
 
@@ -72,10 +74,10 @@ namespace ServerProxies.Tests
             Recordset rs = (Recordset)typeof(LegacyDirectorProxy).GetMethod("ConvertToRecordset", BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, new object[] { ds });
 
-            Assert.Equal(new[] { "adInteger", "adDouble", "adDecimal" },
-                         new[] { "id", "qty", "whole" }.Select(name => FieldType(rs.Fields[name]).ToString()));
+            Assert.Equal(new[] { "adInteger", "adDouble", "adDecimal", "adVarWChar" },
+                         new[] { "id", "qty", "whole", "key" }.Select(name => FieldType(rs.Fields[name]).ToString()));
             Assert.Equal(2, rs.RecordCount);
-            Assert.Equal(new object[] { 1, 2.5m, 2m }, new object[] { rs.Fields["id"].Value, rs.Fields["qty"].Value, rs.Fields["whole"].Value });
+            Assert.Equal(new object[] { 1, 2.5m, 5000000000m }, new object[] { rs.Fields["id"].Value, rs.Fields["qty"].Value, rs.Fields["whole"].Value });
         }
 
         private static DataTypeEnum FieldType(Field field)
