@@ -109,10 +109,10 @@ namespace com.ixnerel.spcchartwpf
                 NotesLabel o;
                 for (int j = 0; j < alarmList.Count; j++)
                 {
-                    // Every entry in alarmList must be a NotesLabel, because this cast throws for
-                    // any other ChartLabel.
-                    o = (NotesLabel)alarmList[j];
-                    if ((o).CheckIntersection(mousedownpoint, obj))
+                    // Entries in alarmList that are not a NotesLabel are skipped, because only a
+                    // NotesLabel can be shown.
+                    o = alarmList[j] as NotesLabel;
+                    if ((o != null) && (o).CheckIntersection(mousedownpoint, obj))
                     {
                         selectedObj = o;
                         alarmStringTextBox.Visibility = System.Windows.Visibility.Visible;
