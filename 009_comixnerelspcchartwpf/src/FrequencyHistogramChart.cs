@@ -122,6 +122,8 @@ namespace com.ixnerel.spcchartwpf {
 			limitLineAttributes = (ArrayList) source.limitLineAttributes.Clone();
 			limitLineValues = (DoubleArray) source.limitLineValues.Clone();
 			autoNormalCurve = source.autoNormalCurve;
+			histogramArea = source.histogramArea;
+			datasetInitFlag = source.datasetInitFlag;
 			normalCurveAttribute = (ChartAttribute) source.normalCurveAttribute.Clone();
 			limitValueDecs = source.limitValueDecs;
 			// The label template can be null; in that case the target keeps its own template.
@@ -479,7 +481,7 @@ namespace com.ixnerel.spcchartwpf {
 				} else {
 					if (limitValueLabelTemplate != null) {
 						highlimtemplate = (NumericLabel) limitValueLabelTemplate.Clone();
-						highlimtemplate.InitChartText(CoordinateSystem, limitValueLabelTemplate.TextFont, "", xvalue, CoordinateSystem.ScaleMaxX, 1, 1, 0, 0);
+						highlimtemplate.InitChartText(CoordinateSystem, limitValueLabelTemplate.TextFont, "", CoordinateSystem.ScaleMaxX, xvalue, 1, 1, 0, 0);
 						highlimtemplate.XJust = 1;
 						highlimtemplate.NumericValue = xvalue;
 						highlimtemplate.NumericFormat = 1;
