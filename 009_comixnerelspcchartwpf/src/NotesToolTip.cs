@@ -38,7 +38,7 @@ public  class NotesToolTip : MouseListener
     /// Set when a marker is hit and set to null on close, so after the first close it is null until
     /// the next hit.
     /// </summary>
-    internal NotesLabel selectedObj=new NotesLabel(); ///< NotesLabel objected location is near
+    internal NotesLabel selectedObj=null; ///< NotesLabel objected location is near
     internal ArrayList notesList = new ArrayList();
     internal TextBox notesRichTextBox = new TextBox();
     /// <summary>
