@@ -241,8 +241,8 @@ internal String mainTitleString = SPCChartStrings.GetString(SPCChartStrings.SPCS
 
 		/// <summary>
 		/// Replaces each part with a clone from the source. The category arrays and settings are
-		/// copied too. datasetInitFlag and the sorted arrays are not copied, so this chart rebuilds
-		/// its datasets on its next BuildChart. A null source leaves the chart unchanged.
+		/// copied too. The sorted arrays are not copied and datasetInitFlag is cleared, so this chart
+		/// rebuilds its datasets on its next BuildChart. A null source leaves the chart unchanged.
 		/// </summary>
 		public void Copy(ParetoChart source)
 		{
@@ -282,6 +282,7 @@ internal String mainTitleString = SPCChartStrings.GetString(SPCChartStrings.SPCS
 				scale2StartY = source.scale2StartY;
 				scale2StopY = source.scale2StopY;
 				resetOnDraw = source.resetOnDraw;
+				datasetInitFlag = false;
 			}
 		}
 
