@@ -35,11 +35,10 @@ namespace com.ixnerel.spcchartwpf
                     sum = r[0];
                 for (int i = 1; i < nsize; i++)
                 {
-                    // If r[0] was skipped, the sum still holds double.MinValue and later elements
-                    // are added onto it, so the result is about -1.8e308 and not the sum of the
-                    // remaining values.
+                    // If r[0] was skipped, the sum still holds double.MinValue, so the first valid
+                    // element replaces the marker instead of being added onto it.
                     if (r[i] != double.MaxValue)
-                        sum += r[i];
+                        sum = (sum == double.MinValue) ? r[i] : sum + r[i];
                 }
             }
             if (sum == double.MinValue)

@@ -17,6 +17,8 @@ namespace SpcChart.Tests
             double[] data = { 2, 4, 4, 4, 5, 5, 7, 9 };
 
             Assert.Equal(40.0, SPCArrayStatistics.GetSum(data), 10);
+            // double.MaxValue marks a missing value, also in the first place.
+            Assert.Equal(6.0, SPCArrayStatistics.GetSum(new double[] { double.MaxValue, 2, 4 }), 10);
             Assert.Equal(5.0, SPCArrayStatistics.GetMean(data), 10);
             Assert.Equal(7.0, SPCArrayStatistics.GetRange(data), 10);
             // Population (divide by n) and sample (n - 1) standard deviation: sum of squares 32.
