@@ -31,8 +31,7 @@ namespace com.ixnerel.spcchartwpf
 
         /// <summary>
         /// Sets the primary-only layout, plot-area margins and P chart default shared by every
-        /// constructor; the parameterized constructor does not call it and relies on the base
-        /// defaults instead.
+        /// constructor.
         /// </summary>
         private void InitDefaults()
         {
@@ -158,8 +157,9 @@ namespace com.ixnerel.spcchartwpf
         /// <param name="numdatapointsinview"></param>
         public SPCBatchAttributeControlChart(int charttype, int numcategories, int numsamplespersubgroup, int numdatapointsinview)
         {
-            // InitDefaults is skipped on this path, so the P chart default, graph margins and
-            // X-by-index mode are not applied here.
+            // The shared defaults are applied first; the requested chart type then replaces the
+            // P chart default.
+            InitDefaults();
             InitSPCBatchAttributeControlChart(charttype, numcategories, numsamplespersubgroup, numdatapointsinview);
         }
     }

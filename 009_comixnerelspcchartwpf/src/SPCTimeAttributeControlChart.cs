@@ -98,6 +98,7 @@ namespace com.ixnerel.spcchartwpf
         }
         public SPCTimeAttributeControlChart(int charttype, int numcategories, int numsamplespersubgroup, int numdatapointsinview, double timeincrementminutes)
         {
+            InitDefaults();
             InitSPCTimeAttributeControlChart(charttype, numcategories, numsamplespersubgroup, numdatapointsinview, timeincrementminutes);
         }
 
