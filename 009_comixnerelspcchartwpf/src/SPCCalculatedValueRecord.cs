@@ -133,8 +133,8 @@ namespace com.ixnerel.spcchartwpf
         }
         /// <summary>
         /// This removes the newest calculated value and its flag. It returns the removed index, or
-        /// 0 when the history is empty, so a return of 0 is ambiguous. samplesPerGroup and the
-        /// moving buffers are left untouched.
+        /// 0 when the history is empty, so a return of 0 is ambiguous. The matching samplesPerGroup
+        /// entry is removed too; the moving buffers are left untouched.
         /// </summary>
         public int Delete()
         {
@@ -145,6 +145,10 @@ namespace com.ixnerel.spcchartwpf
             int lastelement = calculatedValues.Length-1;
             calculatedValues.Delete(lastelement);
             validValueFlags.Delete(lastelement);
+            if(lastelement < samplesPerGroup.Length)
+            {
+                samplesPerGroup.Delete(lastelement);
+            }
             return lastelement;
         }
         public double SetCalculatedValue(DoubleArray v)
@@ -375,8 +379,8 @@ namespace com.ixnerel.spcchartwpf
 					double wtn2 = 0.0;
 					for(int l1 = 0; l1 < v.Length; l1++)
 					{
-						// This uses the same pooled weighting as the VSS deviation but has no
-						// square root. It applies the formula to range values rather than
+						// This uses the same pooled weighting and square root as the VSS
+						// deviation. It applies the formula to range values rather than
 						// deviations.
 						wtrsum += (v[l1]*v[l1]*(samplesPerGroup[l1]-1));
 						wtn2 += samplesPerGroup[l1];
@@ -384,7 +388,7 @@ namespace com.ixnerel.spcchartwpf
 					wtr = wtn2 - v.Length;
 					if(wtr != 0.0)
                     {
-					    val = wtrsum/wtr;
+					    val = Math.Sqrt(wtrsum/wtr);
                     }
                     break;
                 case SPC_VARIANCE_CALC:
@@ -394,9 +398,9 @@ namespace com.ixnerel.spcchartwpf
                 case SPC_MAX_CALC:
                    val = ChartSupport.GetMaximum(v); break;
                 case SPC_PERCENT_DEFECTIVE_PARTS_CALC:
-                   // History values are already percentages per group, so the mean alone would
-                   // already be a percent. The extra factor of 100 is applied on top of it.
-                   val = (double)100*SPCArrayStatistics.GetMean(v); break;
+                   // History values are already percentages per group, so the mean alone is
+                   // already a percent.
+                   val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTIVE_PARTS_CALC:
                    val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTIVE_PARTS_VSS_CALC:
@@ -422,7 +426,7 @@ namespace com.ixnerel.spcchartwpf
                 case SPC_TOTAL_DEFECTIVE_PARTS_CALC:
                    val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_PERCENT_DEFECTS_CALC:
-                   val = (double)100*SPCArrayStatistics.GetMean(v); break;
+                   val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTS_CALC:
                    val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTS_VSS_CALC:
@@ -443,7 +447,7 @@ namespace com.ixnerel.spcchartwpf
                 case SPC_TOTAL_DEFECTS_CALC:
                    val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_NUMBER_DEFECTS_PER_MILLION_CALC:
-                   val = (double)1000000*SPCArrayStatistics.GetMean(v); break;
+                   val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_PROCESS_CAPABILITY_CALC:
                    if(processCapabilitySrc != null)
                    {
@@ -488,17 +492,17 @@ namespace com.ixnerel.spcchartwpf
                 case SPC_MAX_CALC:
                    val = ChartSupport.GetMaximum(v); break;
                 case SPC_PERCENT_DEFECTIVE_PARTS_CALC:
-                   val = (double)100*SPCArrayStatistics.GetMean(v); break;
+                   val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTIVE_PARTS_CALC:
                    val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTIVE_PARTS_VSS_CALC:
                    val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_PERCENT_DEFECTIVE_PARTS_VSS_CALC:
-                   val = (double)100*SPCArrayStatistics.GetMean(v); break;
+                   val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_TOTAL_DEFECTIVE_PARTS_CALC:
                    val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_PERCENT_DEFECTS_CALC:
-                   val = (double)100*SPCArrayStatistics.GetMean(v); break;
+                   val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTS_CALC:
                    val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTS_VSS_CALC:
@@ -506,7 +510,7 @@ namespace com.ixnerel.spcchartwpf
                 case SPC_TOTAL_DEFECTS_CALC:
                    val = (double)SPCArrayStatistics.GetMean(v); break;
                 case SPC_NUMBER_DEFECTS_PER_MILLION_CALC:
-                   val = (double)1000000*SPCArrayStatistics.GetMean(v); break;
+                   val = (double)SPCArrayStatistics.GetMean(v); break;
                 }
           return val;
         }
@@ -695,10 +699,9 @@ get
 set 
 {
    calculatedValue = value; 
-    // This setter appends to the history without adding a validValueFlags entry. After that, the
-    // flag array is shorter than the value array, and IsValueValid treats the unflagged indices as
-    // valid.
+    // This setter appends to the history and adds a matching validValueFlags entry.
     calculatedValues.Add(calculatedValue); 
+    validValueFlags.Add(true);
 }
 }
 public double[] CalculatedValues

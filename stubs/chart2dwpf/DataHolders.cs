@@ -82,6 +82,7 @@ namespace com.ixnerel.chart2dwpf
         }
 
         public void Add(int value) { items.Add(value); }
+        public void Delete(int index) { items.RemoveAt(index); }
         public void Clear() { items.Clear(); }
         public int[] GetElements() { return items.ToArray(); }
 

@@ -73,6 +73,34 @@ namespace SpcChart.Tests
             Assert.Equal(8.0 / 3.0, range.GetCalculatedValueStatistic(ChartCalcEngine.MEAN), 10);
         }
 
+        /// <summary>
+        /// History statistics over the values the records store: a percent stays a percent, a
+        /// pooled range is in the units of the ranges, and a weighted mean pairs each value with
+        /// its own group size after the newest value is deleted.
+        /// </summary>
+        [Fact]
+        public void HistoryStatistics_PercentPooledRangeAndWeightedMeanAfterDelete()
+        {
+            SPCCalculatedValueRecord percent = new SPCCalculatedValueRecord(SPCCalculatedValueRecord.SPC_PERCENT_DEFECTIVE_PARTS_CALC, "PCT");
+            percent.SetCalculatedValue(new DoubleArray(new double[] { 1 }), 10);
+            percent.SetCalculatedValue(new DoubleArray(new double[] { 3 }), 10);
+            Assert.Equal(20.0, percent.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_PERCENT_DEFECTIVE_PARTS_CALC), 10);
+
+            // Ranges 2 (n = 2) and 4 (n = 3): sqrt((4 * 1 + 16 * 2) / (5 - 2)).
+            SPCCalculatedValueRecord range = new SPCCalculatedValueRecord(SPCCalculatedValueRecord.SPC_RANGE_VSS_CALC, "RANGE");
+            range.SetCalculatedValue(new DoubleArray(new double[] { 0, 2 }), 2);
+            range.SetCalculatedValue(new DoubleArray(new double[] { 0, 4, 4 }), 3);
+            Assert.Equal(System.Math.Sqrt(12.0), range.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_RANGE_VSS_CALC), 10);
+
+            // Means 10 (n = 4) and 13 (n = 2), after a mean of 6 values was added and deleted.
+            SPCCalculatedValueRecord mean = new SPCCalculatedValueRecord(SPCCalculatedValueRecord.SPC_MEAN_VSS_CALC, "MEAN");
+            mean.SetCalculatedValue(new DoubleArray(new double[] { 10, 10, 10, 10 }), 4);
+            mean.SetCalculatedValue(new DoubleArray(new double[] { 1, 1, 1, 1, 1, 1 }), 6);
+            mean.Delete();
+            mean.SetCalculatedValue(new DoubleArray(new double[] { 13, 13 }), 2);
+            Assert.Equal(11.0, mean.GetCalculatedValueStatistic(SPCCalculatedValueRecord.SPC_MEAN_VSS_CALC), 10);
+        }
+
         private static double Factor(int samplesize, int parameter)
         {
             return SPCControlParameters.GetSPCControlParameter(samplesize, parameter);
