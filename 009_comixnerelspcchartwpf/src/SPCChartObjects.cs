@@ -219,7 +219,7 @@ namespace com.ixnerel.spcchartwpf
 				// and SetControlLimitFillMode(bool) rely on this order.
 				if (this.chartPosition == PRIMARY_CHART)
 				{
-					if (this.parentSPCChartBase.ChartData.controlLimitValues.Count >= 2)
+					if (this.parentSPCChartBase.ChartData.controlLimitValues.Count >= 3)
 					{
 						this.processVariableData = new SPCControlPlotObjectData(SPC_MEASURED_VARIABLE);
 						processVariableData2 = new SPCControlPlotObjectData(SPC_MEASURED_VARIABLE);
@@ -235,7 +235,7 @@ namespace com.ixnerel.spcchartwpf
 				{
 					// A secondary chart gets default lines only when ChartData declares more than
 					// one control chart. Otherwise controlLimitData stays empty.
-					if ((this.parentSPCChartBase.ChartData.numControlCharts) > 1 && (this.parentSPCChartBase.ChartData.controlLimitValues.Count >= 5))
+					if ((this.parentSPCChartBase.ChartData.numControlCharts) > 1 && (this.parentSPCChartBase.ChartData.controlLimitValues.Count >= 6))
 					{
 						this.processVariableData = new SPCControlPlotObjectData(SPC_MEASURED_VARIABLE);
 						processVariableData2 = new SPCControlPlotObjectData(SPC_MEASURED_VARIABLE);
