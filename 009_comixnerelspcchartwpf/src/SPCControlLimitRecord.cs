@@ -278,7 +278,8 @@ namespace com.ixnerel.spcchartwpf
 		public int Delete()
 		{
 			int index = controlLimitValues.Length - 1;
-			controlLimitValue = controlLimitValues[index - 1];
+			if (index > 0)
+				controlLimitValue = controlLimitValues[index - 1];
 			controlLimitValues.Delete(index);
 			return index;
 		}
@@ -345,6 +346,9 @@ namespace com.ixnerel.spcchartwpf
 				this.alarmStatusRowString = source.alarmStatusRowString;
  				this.controlRuleSet = source.controlRuleSet;
 				this.controlRuleNum = source.controlRuleNum;
+				this.alarmRule = source.alarmRule;
+				this.numberValuesInCalculation = source.numberValuesInCalculation;
+				this.numberValuesForRuleViolation = source.numberValuesForRuleViolation;
 				this.centerlineValue = source.centerlineValue;
 				this.sigmaBasedLimit = source.sigmaBasedLimit;
 			 }
