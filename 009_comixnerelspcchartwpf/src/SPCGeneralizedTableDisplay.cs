@@ -286,6 +286,7 @@ namespace com.ixnerel.spcchartwpf
 				backgroundColor2 = source.backgroundColor2;
 				backgroundColor1 = source.backgroundColor1;
 				backgroundLineWidth = source.backgroundLineWidth;
+				chartVu = source.chartVu;
 			}
 		}
 
