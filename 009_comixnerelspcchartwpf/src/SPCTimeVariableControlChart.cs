@@ -281,6 +281,7 @@ namespace com.ixnerel.spcchartwpf
         {
             // Goes through the same setup as the public method, so types 5 and 12 get the same
             // special handling here.
+            InitDefaults();
             InitSPCTimeVariableControlChart(charttype, numsamplespersubgroup,
             numdatapointsinview, timeincrementminutes);
         }
