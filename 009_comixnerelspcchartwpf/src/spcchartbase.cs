@@ -137,6 +137,7 @@ public class SPCChartBase : ChartView
             // A new timer is made so the copy does not share the source's Tick handlers.
             this.timer1 = new System.Windows.Threading.DispatcherTimer();
             this.timer1.Interval = source.timer1.Interval;
+            this.timer1.Tick += new EventHandler(timer1_Tick);
             this.scrollbarPos = source.scrollbarPos;
             this.defaultControlLimitSigma = source.defaultControlLimitSigma;
             this.tableAlarmEmphasisMode = source.tableAlarmEmphasisMode;
@@ -374,7 +375,8 @@ public class SPCChartBase : ChartView
                 chartData.ColumnAlarmToolTips.AddColumnRectangleItem(rect1);
             }
         }
-        chartData.ColumnAlarmToolTips.SetEnable(this.enableColumnAlarmToolTip);
+        if (chartData.ColumnAlarmToolTips != null)
+            chartData.ColumnAlarmToolTips.SetEnable(this.enableColumnAlarmToolTip);
 
 
     }
@@ -806,8 +808,10 @@ public class SPCChartBase : ChartView
                 MouseListeners.AddMouseListener(chartData.AlarmStatusToolTips);
                 chartData.AlarmStatusToolTips.AlarmList.Clear();
             }
-            // SetEnable is called whether or not tooltips were set up in the block above.
-            chartData.AlarmStatusToolTips.SetEnable(this.enableAlarmStatusToolTip);
+            // SetEnable is called whenever the tooltip object exists, whether or not tooltips
+            // were set up in the block above.
+            if (chartData.AlarmStatusToolTips != null)
+                chartData.AlarmStatusToolTips.SetEnable(this.enableAlarmStatusToolTip);
 
             for (int j = chartData.datatableStartIndex; j < chartData.datatableStopIndex; j++)
             {
@@ -858,7 +862,8 @@ public class SPCChartBase : ChartView
                 chartData.NotesToolTips.NotesList.Clear();
                 chartData.NotesToolTips.NotesString = chartData.notesString;
             }
-            chartData.NotesToolTips.SetEnable(this.enableNotesToolTip);
+            if (chartData.NotesToolTips != null)
+                chartData.NotesToolTips.SetEnable(this.enableNotesToolTip);
 
             for (int i = chartData.datatableStartIndex; i < chartData.datatableStopIndex; i++)
             {
@@ -1010,7 +1015,7 @@ public class SPCChartBase : ChartView
             Rectangle2D graphborder = pt.GraphBorderFrame;
             chartobjects.frequencyHistogramChart.ChartOrientation = ChartObj.AXIS_HORZ;
             chartobjects.frequencyHistogramChart.InitFrequencyHistogram(freqvalues, dataarray);
-            chartobjects.frequencyHistogramChart.GraphBorder = new Rectangle2D(startpos, graphborder.Y, stoppos, graphborder.Height);
+            chartobjects.frequencyHistogramChart.GraphBorder = new Rectangle2D(startpos, graphborder.Y, stoppos - startpos, graphborder.Height);
             chartobjects.frequencyHistogramChart.ResetOnDraw = false;
             chartobjects.frequencyHistogramChart.AutoNormalCurve = true;
             chartobjects.frequencyHistogramChart.BuildChart(this);
@@ -1875,6 +1880,8 @@ public class SPCChartBase : ChartView
                 if (IsVariableSampleSizeControlChart())
                 {
                     pobjdata.Reset();
+                    if (i == 0)
+                        chartData.secondaryControlLimitAlarms.InitializeArray(ChartCalcEngine.NO_ALARM);
                     // Same per-sample recalculation as the primary chart, using the secondary
                     // calculated value as the test value.
                     for (int j = 0; j < chartData.CurrentNumberRecords; j++)
@@ -1931,16 +1938,22 @@ public class SPCChartBase : ChartView
                                         testvalue = limitrecord.calculatedValueSrc.CalculatedValues[j];
                                     }
                                     else
-                                        testvalue = chartData.GetCalculatedValue(primaryChart.chartValueIndex, j);
+                                        testvalue = chartData.GetCalculatedValue(secondaryChart.chartValueIndex, j);
                                     bool outofcontrol = limitrecord.CheckAlarm(testvalue, j);
                                     if (outofcontrol)
                                     {
-                                        chartData.secondaryControlLimitAlarms[j] = limitrecord.spcControlLimitIndex;
-                                        if (limitrecord.ControlLimitType == SPCControlLimitRecord.LIMIT_USL)
+                                        if (limitrecord.ControlLimitType == SPCControlLimitRecord.LIMIT_LSL)
+                                        {
+                                            if (chartData.GetControlLimitValue(limitrecord.spcControlLimitIndex) < chartData.GetControlLimitValue(chartData.secondaryControlLimitAlarms[j]) || chartData.secondaryControlLimitAlarms[j] == 0)
+                                                chartData.secondaryControlLimitAlarms[j] = limitrecord.spcControlLimitIndex;
+                                        }
+                                        else if (limitrecord.ControlLimitType == SPCControlLimitRecord.LIMIT_USL)
                                         {
                                             if (chartData.GetControlLimitValue(limitrecord.spcControlLimitIndex) > chartData.GetControlLimitValue(chartData.secondaryControlLimitAlarms[j]) || chartData.secondaryControlLimitAlarms[j] == 0)
                                                 chartData.secondaryControlLimitAlarms[j] = limitrecord.spcControlLimitIndex;
                                         }
+                                        else if (limitrecord.ControlLimitType >= SPCControlLimitRecord.LIMIT_TARGET && limitrecord.ControlLimitType <= SPCControlLimitRecord.LIMIT_ULIMIT1SIGMA && chartData.secondaryControlLimitAlarms[j] == ChartCalcEngine.NO_ALARM)
+                                            chartData.secondaryControlLimitAlarms[j] = limitrecord.spcControlLimitIndex;
                                         if (chartData.autoLogAlarmsAsNotes)
                                             chartData.AddAlarmToNotes(j, chartData.GetTimeValue(j), limitrecord);
                                     }
