@@ -292,9 +292,9 @@ namespace com.ixnerel.spcchartwpf
                 case SPC_PERCENT_DEFECTS_CALC:
                    val = 100*SPCArrayStatistics.GetSum(v)/len; break;
                 case SPC_FRACTION_DEFECTS_CALC:
-                   val = (double)SPCArrayStatistics.GetSum(v)/len; break;
+                   val = SPCArrayStatistics.GetSum(v)/len; break;
                 case SPC_FRACTION_DEFECTS_VSS_CALC:
-                   val = (double)SPCArrayStatistics.GetSum(v)/len;
+                   val = SPCArrayStatistics.GetSum(v)/len;
                     samplesPerGroup.Add(v.Length);
                     break;
                 case SPC_TOTAL_DEFECTS_CALC:
@@ -400,9 +400,9 @@ namespace com.ixnerel.spcchartwpf
                 case SPC_PERCENT_DEFECTIVE_PARTS_CALC:
                    // History values are already percentages per group, so the mean alone is
                    // already a percent.
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTIVE_PARTS_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTIVE_PARTS_VSS_CALC:
                 	double wtdefsum = 0.0;
 					double wtdef = 0.0;
@@ -426,9 +426,9 @@ namespace com.ixnerel.spcchartwpf
                 case SPC_TOTAL_DEFECTIVE_PARTS_CALC:
                    val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_PERCENT_DEFECTS_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTS_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTS_VSS_CALC:
                     double wtdefectsum = 0.0;
 					double wtdefect = 0.0;
@@ -447,7 +447,7 @@ namespace com.ixnerel.spcchartwpf
                 case SPC_TOTAL_DEFECTS_CALC:
                    val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_NUMBER_DEFECTS_PER_MILLION_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_PROCESS_CAPABILITY_CALC:
                    if(processCapabilitySrc != null)
                    {
@@ -492,25 +492,25 @@ namespace com.ixnerel.spcchartwpf
                 case SPC_MAX_CALC:
                    val = ChartSupport.GetMaximum(v); break;
                 case SPC_PERCENT_DEFECTIVE_PARTS_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTIVE_PARTS_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTIVE_PARTS_VSS_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_PERCENT_DEFECTIVE_PARTS_VSS_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_TOTAL_DEFECTIVE_PARTS_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_PERCENT_DEFECTS_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTS_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_FRACTION_DEFECTS_VSS_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_TOTAL_DEFECTS_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 case SPC_NUMBER_DEFECTS_PER_MILLION_CALC:
-                   val = (double)SPCArrayStatistics.GetMean(v); break;
+                   val = SPCArrayStatistics.GetMean(v); break;
                 }
           return val;
         }
@@ -640,9 +640,9 @@ namespace com.ixnerel.spcchartwpf
                 case SPC_PERCENT_DEFECTS_CALC:
                    val = 100*SPCArrayStatistics.GetSum(v)/totalsamples; break;
                 case SPC_FRACTION_DEFECTS_CALC:
-                   val = (double)SPCArrayStatistics.GetSum(v)/totalsamples; break;
+                   val = SPCArrayStatistics.GetSum(v)/totalsamples; break;
                 case SPC_FRACTION_DEFECTS_VSS_CALC:
-                   val = (double)SPCArrayStatistics.GetSum(v)/totalsamples;
+                   val = SPCArrayStatistics.GetSum(v)/totalsamples;
                     samplesPerGroup.Add(totalsamples);
                     break;
                 case SPC_TOTAL_DEFECTS_CALC:
