@@ -238,7 +238,7 @@ namespace com.ixnerel.spcchartwpf
 		/// <summary>
 		/// Copies the <see cref="SPCGeneralizedTableDisplay" /> source object over to this object.
 		/// </summary>
-		/// <param name="source">this is the <see cref="SPCGeneralizedTableDisplay" /> sourc4e object to copy</param>
+		/// <param name="source">this is the <see cref="SPCGeneralizedTableDisplay" /> source object to copy</param>
 		/// <remarks></remarks>
 		new public void Copy(SPCGeneralizedTableDisplay source)
 		{

@@ -75,8 +75,8 @@ namespace Fact.Common.Validation
         /// <param name="objectCommand"></param>
         public void AddObjectCommand(ObjectCommand objectCommand)
         {
-            // This key is not upper-cased, unlike the one in the ObjectCommands setter. Validate
-            // and GetObjectCommand with an upper-cased key will then miss mixed-case names.
+            // ObjectCommand.Name is upper-cased when it is set, so this key is upper-cased like the
+            // ones the ObjectCommands setter makes.
             string key = objectCommand.Name;
             m_ObjectCommands.Add(key, objectCommand);
         }
