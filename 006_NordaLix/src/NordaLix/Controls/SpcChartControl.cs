@@ -334,7 +334,7 @@ namespace NordaLix.Controls
 
 		public void ResetFilters()
 		{
-			_viewModel.ResetFilers();
+			_viewModel.ResetFilters();
 		}
 
 		public void DisplayChart()

@@ -461,7 +461,7 @@ namespace NordaLix.Controls.SpcChart.ViewModel
 		/// <summary>
 		/// Resets Filters so that they match the last data source query.
 		/// </summary>
-		public void ResetFilers()
+		public void ResetFilters()
 		{
 			if (ResetFiltersEnabled)
 			{
