@@ -333,7 +333,7 @@ namespace NordaLix.Server.Proxies
                     {
                         foreach (DataRow row in source.Rows)
                         {
-                            if (row[inColumn] != DBNull.Value && decimal.Truncate(Convert.ToDecimal(row[inColumn])) != Convert.ToDecimal(row[inColumn]))
+                            if (row[inColumn] != DBNull.Value && Convert.ToDecimal(row[inColumn]) % 1 != 0)
                             {
                                 colType = DataTypeEnum.adDouble;
                                 break;
