@@ -180,6 +180,10 @@ namespace Fact.Common
 	        
             try
             {
+                // After Reset the root is built again, as the (sessionId) constructor builds it.
+                if (rootElement == null)
+                    AddTopLevelElements(TRANSACTION_NODENAME, CUSTOM_OBJECT, MSGTYPE_EXECBATCH, CMD_EXECBATCH);
+
                 //create a wrapper "request" node for the transaction
                 requestParentElement    =   AddElement(rootElement, REQUEST_NODENAME, "");                            
 
@@ -223,6 +227,10 @@ namespace Fact.Common
             string commandName;
             try
             {
+                // After Reset the root is built again, as the (sessionId) constructor builds it.
+                if (rootElement == null)
+                    AddTopLevelElements(TRANSACTION_NODENAME, CUSTOM_OBJECT, MSGTYPE_EXECBATCH, CMD_EXECBATCH);
+
                 //create a wrapper "request" node for the transaction
                 requestParentElement    =   AddElement(rootElement, REQUEST_NODENAME, "");
 

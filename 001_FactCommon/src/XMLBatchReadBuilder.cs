@@ -42,6 +42,10 @@ namespace Fact.Common
 
             try
             {
+                // After Reset the root is built again, as the default constructor builds it.
+                if (rootElement == null)
+                    BuildRootNode(BATCH_REQUEST_NODENAME);
+
                 //create a wrapper "request" node for the transaction
                 requestParentElement = AddElement(rootElement, REQUEST_NODENAME, "");
 
@@ -62,6 +66,10 @@ namespace Fact.Common
             
             try
             {
+                // After Reset the root is built again, as the default constructor builds it.
+                if (rootElement == null)
+                    BuildRootNode(BATCH_REQUEST_NODENAME);
+
                 //create a wrapper "request" node for the transaction
                 requestParentElement = AddElement(rootElement, REQUEST_NODENAME, "");
 
@@ -82,6 +90,10 @@ namespace Fact.Common
         {            
             try
             {
+                // After Reset the root is built again, as the default constructor builds it.
+                if (rootElement == null)
+                    BuildRootNode(BATCH_REQUEST_NODENAME);
+
                 //create a wrapper "request" node for the transaction
                 requestParentElement = AddElement(rootElement, REQUEST_NODENAME, "");
 

@@ -67,7 +67,7 @@ namespace Fact.Common
             xmlDoc    =   null;
             // A fresh document is needed because elements created by one XmlDocument cannot be
             // appended to another. The null pointers above let the next AddRequest build a new
-            // root.
+            // root; a batch builder's next Add*Request builds its default root.
             xmlDoc    =   new XmlDocument();
         }
 

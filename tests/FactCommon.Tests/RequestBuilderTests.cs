@@ -90,6 +90,10 @@ namespace FactCommon.Tests
             Assert.Equal(Head + "<transaction><object>custom</object><msgtype>execbatch</msgtype><cmd>ExecuteBatchXMLCmds</cmd>"
                 + "<request><object>lot</object><msgtype>exec</msgtype><cmd>add</cmd><lot><session_id>2</session_id><lot_id>L1</lot_id></lot><validate>1</validate></request>"
                 + "<request><object>lot</object><msgtype>exec</msgtype><cmd>split</cmd><session_id>2</session_id><qty>1</qty></request></transaction>", exec.Xml);
+            exec.Reset();
+            exec.AddRequest("lot", "split");
+            Assert.Equal(Head + "<transaction><object>custom</object><msgtype>execbatch</msgtype><cmd>ExecuteBatchXMLCmds</cmd>"
+                + "<request><object>lot</object><msgtype>exec</msgtype><cmd>split</cmd><session_id>2</session_id></request></transaction>", exec.Xml);
 
             XMLBatchReadBuilder read = new XMLBatchReadBuilder();
             read.AddGetAllRequest("lot");
@@ -99,6 +103,9 @@ namespace FactCommon.Tests
             Assert.Equal(Head + "<requests>"
                 + "<request><object>lot</object><msgtype>getall</msgtype><cmd>getall</cmd><filter><item_id>I1</item_id></filter></request>"
                 + "<request><object>item</object><msgtype>getbykey</msgtype><cmd>getbykey</cmd><item><item_id>I1</item_id></item></request></requests>", read.Xml);
+            read.Reset();
+            read.AddGetAllRequest("lot");
+            Assert.Equal(Head + "<requests><request><object>lot</object><msgtype>getall</msgtype><cmd>getall</cmd><filter></filter></request></requests>", read.Xml);
         }
     }
 }
