@@ -94,13 +94,18 @@ namespace MiddlewareAccess.Tests
             IMiddlewareAccess access = MiddlewareAccessFactory.CreateInstance();
             BlockingCollection<DataSet> received = new BlockingCollection<DataSet>();
             access.SubscribeToJobExecUpdates((sender, args) => received.Add(args.Element), "site", "line 1", 71, 0);
+            // An instance that sends through the asynchronous proxy subscribes through the same broker.
+            MiddlewareAccessFactory.CreateInstance(true, "tests").SubscribeToJobExecUpdates((sender, args) => received.Add(args.Element), "site", "line 1", 71, 0);
 
             access.SendXMLCmd(AddJobExec(72));
             access.SendXMLCmd(AddJobExec(71));
 
             DataSet data;
-            Assert.True(received.TryTake(out data, TimeSpan.FromSeconds(20)));
-            Assert.Equal("71", data.Tables[0].Rows[0]["ent_id"]);
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(received.TryTake(out data, TimeSpan.FromSeconds(20)));
+                Assert.Equal("71", data.Tables[0].Rows[0]["ent_id"]);
+            }
             Assert.Empty(received);
         }
 

@@ -44,15 +44,15 @@ namespace NordaLix.Client.MiddlewareAccess
                 // Create proxies for MW access components.
                 if ( useAsyncProxy == true )
                 {
-                    // Only the synchronous path gets the event broker. An asynchronous instance is
-                    // built with a null broker helper.
+                    // Commands go through the asynchronous proxy; subscriptions still go through
+                    // the shared broker helper.
                     cmdProxyHelper = new AsyncCmdProxyHelper( messageSource );
+                    eventBrokerProxyHelper = EventBrokerProxyHelper.Instance;
                 }
                 else
                 {
                     cmdProxyHelper = new SyncCmdProxyHelper();
-                    // Every synchronous instance shares this one broker helper, and so one
-                    // EventBrokerProxy.
+                    // Every instance shares this one broker helper, and so one EventBrokerProxy.
                     eventBrokerProxyHelper = EventBrokerProxyHelper.Instance;
                 }
 
