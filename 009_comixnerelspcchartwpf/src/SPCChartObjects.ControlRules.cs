@@ -51,7 +51,7 @@ namespace com.ixnerel.spcchartwpf
 					var LCLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[4];
 					var UCLRange = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[5];
 
-					UCLRange.SetControlRule(SPCControlLimitRecord.BASIC_RULES, 1, true, chartPosition);
+					UCLRange.SetControlRule(SPCControlLimitRecord.BASIC_RULES, 2, true, chartPosition);
 					LCLRange.ControlLimitText = "";
 					LCLRange.SetControlRule(SPCControlLimitRecord.BASIC_RULES, 0);
 					LCLRange.controlLimitType = SPC_CONTROL_TARGET;
@@ -614,7 +614,7 @@ namespace com.ixnerel.spcchartwpf
 					var UCL1 = (SPCControlLimitRecord)parentSPCChartBase.ChartData.controlLimitValues[2];
 					LCL1.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 1, true, chartPosition);
 					UCL1.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 2, true, chartPosition);
-					CL.SetControlRule(SPCControlLimitRecord.WECO_RULES, 0, true, chartPosition);
+					CL.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 0, true, chartPosition);
 					var LCL__2 = new SPCControlLimitRecord(thechartdata, localvar, 2, 0, "UCL-S2", "Primary Chart: WECO Upper Limit Rule #4 Violation");
 					var LCLM1 = new SPCControlLimitRecord(thechartdata, localvar, 1, 0, "LCL-S2", "Primary Chart: WECO Lower Limit Rule #3 Violation");
 					LCLM1.SetControlRule(SPCControlLimitRecord.WECOANDSUPP_RULES, 3, true, chartPosition);
