@@ -293,6 +293,8 @@ internal String mainTitleString = SPCChartStrings.GetString(SPCChartStrings.SPCS
 
 			categoryValues.Clear();
 			categoryStrings.Clear();
+			// The next BuildChart builds the datasets from the new items.
+			datasetInitFlag = false;
 
 			// The value count sets the number of categories. Missing strings become empty labels,
 			// and extra strings are ignored.
@@ -458,7 +460,7 @@ internal String mainTitleString = SPCChartStrings.GetString(SPCChartStrings.SPCS
 		public void BuildChart(ChartView chartVu)
 		{
 			// The datasets are built only once. Items added after the first build are not shown
-			// unless datasetInitFlag is cleared before the next BuildChart.
+			// unless datasetInitFlag is cleared before the next BuildChart, as InitParetoChart does.
 			if (!(datasetInitFlag))
 			{
 				InitParetoChartsDatasets();
