@@ -13,8 +13,9 @@ namespace com.ixnerel.spcchartwpf
 	public class SPCGeneralizedTableDisplay : ChartObj
 	{
 		/// <summary>
-		/// Starts with room for 1000 entries and grows past that; GetChartLabel reads from it by
-		/// index, so an index outside the filled range throws.
+		/// Each Add*Item call appends its label, in the order added. Starts with room for 1000
+		/// entries and grows past that; GetChartLabel reads from it by index, so an index outside
+		/// the filled range throws.
 		/// </summary>
 		internal ArrayList chartLabelArray = new ArrayList(1000);
 
@@ -344,6 +345,8 @@ namespace com.ixnerel.spcchartwpf
 			// StartColumnPosition take effect only through this reset or a later IncrementRow.
 			currentRowPosition = startRowPosition;
 			currentColumnPosition = startColumnPosition;
+			// The table is filled again from its first item.
+			chartLabelArray.Clear();
 		}
 
 		/// <summary>
@@ -505,6 +508,7 @@ namespace com.ixnerel.spcchartwpf
 				double halfSpacing = spacing / 2.0;
 				ChartAttribute attrib1 = new ChartAttribute(backgroundColor2, 1.0, DashStyles.Solid, backgroundColor1);
 			}
+			chartLabelArray.Add(stringlabel);
 			chartVu.AddChartObject(stringlabel); //Add it to the chart
 			return stringlabel;
 		}
@@ -585,6 +589,7 @@ namespace com.ixnerel.spcchartwpf
 				// position.
 				AddHorizontalBar(xPosition - halfSpacing, currentRowPosition - textRowSpacing, currentColumnPosition - halfSpacing, currentRowPosition, attrib1);
 			}
+			chartLabelArray.Add(noteslabel);
 			chartVu.AddChartObject(noteslabel); //Add it to the chart
 			return noteslabel;
 		}
@@ -640,6 +645,7 @@ namespace com.ixnerel.spcchartwpf
 				AddHorizontalBar(xPosition - halfSpacing, currentRowPosition - numericRowSpacing, currentColumnPosition - halfSpacing, currentRowPosition, attrib1);
 			}
 
+			chartLabelArray.Add(timelabel);
 			chartVu.AddChartObject(timelabel);
 			return timelabel;
 		}
@@ -746,6 +752,7 @@ namespace com.ixnerel.spcchartwpf
 				AddHorizontalBar(xPosition - halfSpacing, currentRowPosition - numericRowSpacing, currentColumnPosition - halfSpacing, currentRowPosition, attrib1);
 			}
 
+			chartLabelArray.Add(numericlabel);
 			// Add it to the chart
 			chartVu.AddChartObject(numericlabel);
 			return numericlabel;
@@ -853,6 +860,7 @@ namespace com.ixnerel.spcchartwpf
 				AddHorizontalBar(xPosition - halfSpacing, currentRowPosition - numericRowSpacing, currentColumnPosition - halfSpacing, currentRowPosition, attrib1);
 			}
 
+			chartLabelArray.Add(numericlabel);
 			// Add it to the chart
 			chartVu.AddChartObject(numericlabel);
 			return numericlabel;
@@ -928,6 +936,7 @@ namespace com.ixnerel.spcchartwpf
 				AddHorizontalBar(xPosition - halfSpacing, currentRowPosition - numericRowSpacing, currentColumnPosition - halfSpacing, currentRowPosition, attrib1);
 			}
 
+			chartLabelArray.Add(numericlabel);
 			// Add it to the chart
 			chartVu.AddChartObject(numericlabel);
 			return numericlabel;
@@ -989,6 +998,7 @@ namespace com.ixnerel.spcchartwpf
 				AddHorizontalBar(xPosition - halfSpacing, currentRowPosition - textRowSpacing, currentColumnPosition - halfSpacing, currentRowPosition, attrib1);
 			}
 
+			chartLabelArray.Add(columnlabel);
 			// Add it to the chart
 			chartVu.AddChartObject(columnlabel);
 			return columnlabel;
