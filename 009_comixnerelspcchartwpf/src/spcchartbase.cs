@@ -1075,7 +1075,7 @@ public class SPCChartBase : ChartView
             case SPCControlPlotObjectData.LCL_3SIGMA:
                 pobjdata.LimitValue = lcl[2];
                 break;
-            // User limits are given the target value here.
+            // LCL_USER and UCL_USER are the zero-sigma rule lines, which lie on the target.
             case SPCControlPlotObjectData.LCL_USER:
                 pobjdata.LimitValue = target;
                 break;
