@@ -267,6 +267,8 @@ public class ProbabilityChart : ChartView {
         // InitProbabilityDatasets.
         xValues.SetElements(xvalues);
         yValues.SetElements(yvalues);
+        // The next BuildChart builds the dataset from the new data.
+        datasetInitFlag = false;
         InitDefaults();
         }
 
