@@ -39,21 +39,18 @@ namespace NordaLix.Client.MiddlewareAccess
             if ( null == _testMock )
             {
                 ICmdProxyHelper cmdProxyHelper;
-                EventBrokerProxyHelper eventBrokerProxyHelper = null;
+                // Every instance, synchronous or not, shares this one broker helper, and so one
+                // EventBrokerProxy.
+                EventBrokerProxyHelper eventBrokerProxyHelper = EventBrokerProxyHelper.Instance;
 
                 // Create proxies for MW access components.
                 if ( useAsyncProxy == true )
                 {
-                    // Commands go through the asynchronous proxy; subscriptions still go through
-                    // the shared broker helper.
                     cmdProxyHelper = new AsyncCmdProxyHelper( messageSource );
-                    eventBrokerProxyHelper = EventBrokerProxyHelper.Instance;
                 }
                 else
                 {
                     cmdProxyHelper = new SyncCmdProxyHelper();
-                    // Every instance shares this one broker helper, and so one EventBrokerProxy.
-                    eventBrokerProxyHelper = EventBrokerProxyHelper.Instance;
                 }
 
                 return new WcfMiddlewareAccess( cmdProxyHelper, eventBrokerProxyHelper );
